@@ -37,6 +37,10 @@ public class GPS : MonoBehaviour {
         // Must run before any Social call so those calls reach Google Play Games.
         PlayGamesPlatform.Activate();
     }
+
+    void Update () {
+        if (check && GameController.control.gameOver) UnlockAchievement();
+    }
     
 
     public void LogIn() {

@@ -121,6 +121,7 @@ public class PinguController : MonoBehaviour {
 				audio.Stop();
 			}
 			GameController.control.coins++;
+			GameController.control.coins1++;
 			Destroy (other.gameObject);
 		}
 
