@@ -1,0 +1,169 @@
+// Stand-in for the Facebook SDK 6 plugin: FB (sign-in, Graph API, feed), FBResult, the delegate
+// types, HttpMethod. Facebook's service is not rebuilt: FB answers from FacebookAccount.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Text.Json;
+using Facebook;
+using Facebook.Unity;
+using UnityEngine;
+
+namespace Facebook.Unity {
+	public delegate void InitDelegate ();
+	public delegate void HideUnityDelegate (bool isGameShown);
+	public delegate void FacebookDelegate (FBResult result);
+}
+
+namespace Facebook {
+	public enum HttpMethod { GET, POST, DELETE }
+}
+
+public class FBResult {
+	public string Text { get; private set; }
+	public string Error { get; private set; }
+
+	public FBResult (string text, string error = null) {
+		Text = text;
+		Error = error;
+	}
+}
+
+public static class FB {
+	public static bool IsLoggedIn { get { return FacebookAccount.LoggedIn; } }
+	public static string UserId { get { return FacebookAccount.LoggedIn ? FacebookAccount.Id : ""; } }
+	public static string AppId { get { return FacebookAccount.AppId; } }
+
+	// No overlay is ever shown here, so onHideUnity is never called.
+	public static void Init (InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null) {
+		Debug.Log ("Facebook: initialized (app " + AppId + ")");
+		if (onInitComplete != null) onInitComplete ();
+	}
+
+	public static void Login (string scope, FacebookDelegate callback) {
+		FacebookAccount.LoggedIn = true;
+		Debug.Log ("Facebook: " + FacebookAccount.Id + " signed in (" + scope + ")");
+		if (callback != null)
+			callback (new FBResult (JsonSerializer.Serialize (new Dictionary<string, object> {
+				{ "is_logged_in", true }, { "user_id", FacebookAccount.Id } })));
+	}
+
+	public static void Logout () {
+		FacebookAccount.LoggedIn = false;
+		Debug.Log ("Facebook: signed out");
+	}
+
+	// Answers on a later frame, as the Graph API does.
+	public static void API (string query, HttpMethod method, FacebookDelegate callback) {
+		FBResult result = Answer (query, method);
+		if (callback != null) Later.Run (() => callback (result));
+	}
+
+	public static void Feed (string toId, string link, string linkName, string linkCaption, string linkDescription, string picture) {
+		FacebookAccount.Posts.Add (new FeedPost { ToId = toId, Link = link, LinkName = linkName,
+			LinkCaption = linkCaption, LinkDescription = linkDescription, Picture = picture });
+		Debug.Log ("Facebook: feed post: " + linkName + " | " + linkCaption + " | " + link);
+	}
+
+	static FBResult Answer (string query, HttpMethod method) {
+		if (!FacebookAccount.LoggedIn) return new FBResult (null, "not logged in");
+		if (method != HttpMethod.GET) return new FBResult (null, "unsupported method " + method);
+		string path = query.Split ('?')[0].TrimStart ('/');
+		if (path.StartsWith ("v") && path.Contains ("/") && char.IsDigit (path[1]))
+			path = path.Substring (path.IndexOf ('/') + 1);
+		Dictionary<string, string> args = new Dictionary<string, string> ();
+		if (query.Contains ("?"))
+			foreach (string pair in query.Substring (query.IndexOf ('?') + 1).Split ('&')) {
+				string[] kv = pair.Split ('=');
+				args[kv[0]] = kv.Length > 1 ? kv[1] : "";
+			}
+		if (path == "me") return Json (Me ());
+		if (path == "app/scores") return Json (Scores ());
+		if (path.EndsWith ("/picture")) {
+			string id = path.Substring (0, path.Length - "/picture".Length);
+			if (id != "me" && id != FacebookAccount.Id && FacebookAccount.Friends.Find (f => f.Id == id) == null)
+				return new FBResult (null, "unknown user " + id);
+			return Json (Picture (args));
+		}
+		return new FBResult (null, "unknown query " + query);
+	}
+
+	static FBResult Json (object answer) {
+		return new FBResult (JsonSerializer.Serialize (answer));
+	}
+
+	static Dictionary<string, object> Me () {
+		List<object> friends = new List<object> ();
+		foreach (FacebookFriend f in FacebookAccount.Friends)
+			friends.Add (new Dictionary<string, object> { { "id", f.Id }, { "first_name", f.FirstName } });
+		return new Dictionary<string, object> {
+			{ "id", FacebookAccount.Id }, { "first_name", FacebookAccount.FirstName },
+			{ "friends", new Dictionary<string, object> { { "data", friends } } } };
+	}
+
+	static Dictionary<string, object> Scores () {
+		List<KeyValuePair<long, object>> rows = new List<KeyValuePair<long, object>> ();
+		rows.Add (Row (FacebookAccount.Id, FacebookAccount.FirstName, FacebookAccount.Score));
+		foreach (FacebookFriend f in FacebookAccount.Friends)
+			rows.Add (Row (f.Id, f.FirstName, f.Score));
+		rows.Sort ((a, b) => b.Key.CompareTo (a.Key));
+		return new Dictionary<string, object> { { "data", rows.ConvertAll (r => r.Value) } };
+	}
+
+	static KeyValuePair<long, object> Row (string id, string name, long score) {
+		return new KeyValuePair<long, object> (score, new Dictionary<string, object> {
+			{ "score", score }, { "user", new Dictionary<string, object> { { "id", id }, { "name", name } } } });
+	}
+
+	// The picture is a blank placeholder image of the size asked, written beside the game's data.
+	static Dictionary<string, object> Picture (Dictionary<string, string> args) {
+		int width, height;
+		if (!args.ContainsKey ("width") || !int.TryParse (args["width"], out width)) width = 50;
+		if (!args.ContainsKey ("height") || !int.TryParse (args["height"], out height)) height = width;
+		string file = Path.Combine (Application.persistentDataPath, "facebook_picture_" + width + "x" + height + ".png");
+		if (!File.Exists (file)) {
+			Directory.CreateDirectory (Path.GetDirectoryName (file));
+			File.WriteAllBytes (file, BlankPng (width, height));
+		}
+		return new Dictionary<string, object> { { "data", new Dictionary<string, object> {
+			{ "url", new Uri (Path.GetFullPath (file)).AbsoluteUri }, { "is_silhouette", false } } } };
+	}
+
+	static byte[] BlankPng (int width, int height) {
+		MemoryStream pixels = new MemoryStream ();
+		using (ZLibStream z = new ZLibStream (pixels, CompressionLevel.Optimal, true)) {
+			byte[] row = new byte[1 + width * 4];
+			for (int i = 1; i < row.Length; i++) row[i] = 255;
+			for (int y = 0; y < height; y++) z.Write (row, 0, row.Length);
+		}
+		MemoryStream png = new MemoryStream ();
+		png.Write (new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+		byte[] header = new byte[13];
+		BigEndian (header, 0, (uint)width);
+		BigEndian (header, 4, (uint)height);
+		header[8] = 8; // bit depth
+		header[9] = 6; // RGBA
+		Chunk (png, "IHDR", header);
+		Chunk (png, "IDAT", pixels.ToArray ());
+		Chunk (png, "IEND", new byte[0]);
+		return png.ToArray ();
+	}
+
+	static void Chunk (Stream png, string type, byte[] data) {
+		byte[] b = new byte[12 + data.Length];
+		BigEndian (b, 0, (uint)data.Length);
+		for (int i = 0; i < 4; i++) b[4 + i] = (byte)type[i];
+		Array.Copy (data, 0, b, 8, data.Length);
+		uint crc = 0xFFFFFFFF;
+		for (int i = 4; i < 8 + data.Length; i++) {
+			crc ^= b[i];
+			for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+		}
+		BigEndian (b, 8 + data.Length, ~crc);
+		png.Write (b, 0, b.Length);
+	}
+
+	static void BigEndian (byte[] b, int at, uint v) {
+		b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v;
+	}
+}
