@@ -22,7 +22,7 @@ public class Desroyer : MonoBehaviour
 	{
 		Destroy(other.gameObject);
 	}
-	void OnColliderEnter2D(Collision2D other)
+	void OnCollisionEnter2D(Collision2D other)
 	{
 		Destroy(other.gameObject);
 	}
