@@ -115,7 +115,7 @@ public class GameController : MonoBehaviour {
 			// The binder limits deserialization to the save types. A file naming any other type
 			// throws SerializationException instead of being instantiated.
 			bf.Binder = new SaveDataBinder ();
-			FileStream file = (File.Open (Application.persistentDataPath + "/StickyBirdsPlayerData.dat", FileMode.Open));
+			using FileStream file = (File.Open (Application.persistentDataPath + "/StickyBirdsPlayerData.dat", FileMode.Open));
 			// A truncated or malformed file throws here, before any field is assigned, so the
 			// in-memory state stays as it was.
 			PlayerData data = (PlayerData)bf.Deserialize (file);
@@ -153,7 +153,7 @@ public class GameController : MonoBehaviour {
 		if (File.Exists (Application.persistentDataPath + "/GiftTime.dat")) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new SaveDataBinder ();
-			FileStream file = (File.Open (Application.persistentDataPath + "/GiftTime.dat", FileMode.Open));
+			using FileStream file = (File.Open (Application.persistentDataPath + "/GiftTime.dat", FileMode.Open));
 			GiftTime data = (GiftTime)bf.Deserialize (file);
 			file.Close ();
 			time = data.time;
@@ -171,7 +171,7 @@ sealed class SaveDataBinder : SerializationBinder {
 	public override Type BindToType (string assemblyName, string typeName) {
 		if (typeName == typeof(PlayerData).FullName) return typeof(PlayerData);
 		if (typeName == typeof(GiftTime).FullName) return typeof(GiftTime);
-		if (typeName == typeof(List<int>).FullName) return typeof(List<int>);
+		if (typeName.StartsWith ("System.Collections.Generic.List`1[[System.Int32,")) return typeof(List<int>);
 		throw new SerializationException ("Unexpected type in save data: " + typeName);
 	}
 }

@@ -14,7 +14,8 @@ public static class GameStateManager {
 
 	public static int HighScore {
 		get { return GameController.control.highScore; }
-		set { GameController.control.highScore = value; }
+		// The board's entry never lowers the best score the game keeps.
+		set { if (value > GameController.control.highScore) GameController.control.highScore = value; }
 	}
 
 	// Ends a run that is going on, as a hazard would.

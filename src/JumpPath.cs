@@ -16,7 +16,7 @@ public class JumpPath : MonoBehaviour {
 	
  
 	void Start () {
-	
+		control = GameObject.Find("GeneralController").GetComponent<GeneralController>();
 	}
     void OnTriggerEnter2D(Collider2D other)
     {
