@@ -83,7 +83,7 @@ public static class Play {
 				foreach (T c in g.GetComponentsInChildren<T> ())
 					if (c.gameObject == g) yield return c;
 	}
-	static T First<T> () where T : Component { return All<T> ().FirstOrDefault (); }
+	public static T First<T> () where T : Component { return All<T> ().FirstOrDefault (); }
 
 	// A button press or an animation event: the public method on the first active component.
 	static void Call (string target, string arg) {
