@@ -106,6 +106,7 @@ public class SelectedCharacter : MonoBehaviour
 						// The picker copy must not play, so its gameplay controller is removed,
 						// physics is switched off and a Scroller moves it instead.
 						Destroy (currentChar.GetComponent <PinguController> ());
+						Destroy (currentChar.GetComponent <JumpPath> ());
 						currentChar.AddComponent<Scroller> ();
 						currentChar.rigidbody2D.isKinematic = true;
 						chars.Add (currentChar);
@@ -510,6 +511,7 @@ public class SelectedCharacter : MonoBehaviour
 				{
 					currentChar = Instantiate (go, lastPos, Quaternion.identity) as GameObject;
 					Destroy (currentChar.GetComponent <PinguController> ());
+					Destroy (currentChar.GetComponent <JumpPath> ());
 					currentChar.AddComponent<Scroller> ();
 					currentChar.rigidbody2D.isKinematic = true;
 					chars.Add (currentChar);
@@ -556,6 +558,7 @@ public class SelectedCharacter : MonoBehaviour
 				{
 					currentChar = Instantiate (go, lastPos, Quaternion.identity) as GameObject;
 					Destroy (currentChar.GetComponent <PinguController> ());
+					Destroy (currentChar.GetComponent <JumpPath> ());
 					currentChar.AddComponent<Scroller> ();
 					currentChar.rigidbody2D.isKinematic = true;
 					chars.Add (currentChar);
