@@ -173,8 +173,6 @@ public class PinguController : MonoBehaviour {
 	void Update () {
 		if (!GameController.control.gameStart){
 			control.godMode= true;
-		}else{
-			control.godMode= false;			
 		}
 		
 		// Jumps only when vertical speed is within ±0.3, so a queued jump waits until the penguin

@@ -26,6 +26,7 @@ public class UIController : MonoBehaviour {
             GameController.control.time = System.DateTime.Now;
             GameController.control.SaveGiftTime();
         }
+        GameController.control.LoadGiftTime();
     }
 
     public void NotificationController()
@@ -187,6 +188,7 @@ public class UIController : MonoBehaviour {
         else
         {
             GameController.control.gameStart = true;
+            GameObject.Find("GeneralController").GetComponent<GeneralController>().godMode = false;
         }
     }
     public void LeaderBoard()
