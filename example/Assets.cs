@@ -168,7 +168,7 @@ public static class Assets {
 		c.forceForSnowMin = 150;
 		c.forceForSnowMax = 250;
 		c.playerSpeed = 10;
-		c.notificationDuration = new[] { 120, 600, 1800, 3600, 7200, 14400 };
+		c.notificationDuration = new[] { 2, 600, 1800, 3600, 7200, 14400 }; // seconds; the first is short so that a run sees a countdown end
 		c.passScore = 0;
 		c.avialableCharacter = new List<int> { 0 };
 		c.allCharacters = Characters;

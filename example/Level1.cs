@@ -72,6 +72,7 @@ public static partial class Level1 {
 		Button (over, "Rate", null);
 		Button (over, "Share", null);
 		u.freeGiftButton = Button (over, "FreeGiftButton", "Free gift", false);
+		u.freeGiftButton.GetComponent<Button> ().onClick.AddListener (u.WinAGift);
 		u.freeGiftIn = Panel (over, "FreeGiftCountdown", false);
 		var fi = Add<FreeGiftIn> (u.freeGiftIn);
 		fi.text = Add<Text> (u.freeGiftIn);
@@ -79,10 +80,13 @@ public static partial class Level1 {
 		u.winChar = Button (over, "WinChar", "Win a character", false);
 		u.winCharRemaining = Panel (over, "WinCharRemaining", false);
 		Add<CoinsRemaining> (u.winCharRemaining).text = Label (u.winCharRemaining, "Remaining", "");
+		BuildDemo (u.howToPlay, u.winCharRemaining);
 		var earn = Button (over, "EarnToWatch", "Watch a video: 20 coins", false);
 		Add<TurnOnNoti> (Panel (over, "NotificationDialog", true, "Turn on notifications for free gifts?"));
 
 		u.takeAGift = Button (canvas, "TakeAGift", "Take a gift", false);
+		// Taking the gift schedules the next one and hides the gift button (FreeGiftIn shows it again).
+		u.takeAGift.GetComponent<Button> ().onClick.AddListener (() => { u.NotificationController (); u.freeGiftButton.SetActive (false); });
 		u.additionalGift = Button (u.takeAGift, "AdditionalGift", null);
 		u.backFromFreeGiftButton = Button (canvas, "BackFromGift", null, false);
 		u.playfromFreeGift = Button (canvas, "PlayFromGift", "Play", false);

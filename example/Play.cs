@@ -15,10 +15,11 @@ public static class Play {
 	static readonly Dictionary<GameObject, GameObject> standing = new Dictionary<GameObject, GameObject> ();
 	static readonly Dictionary<GameObject, GameObject> lastStep = new Dictionary<GameObject, GameObject> ();
 	static readonly HashSet<(GameObject, GameObject)> inTrigger = new HashSet<(GameObject, GameObject)> ();
+	static readonly HashSet<OneDirectionStep> floesGone = new HashSet<OneDirectionStep> ();
 	static readonly Dictionary<Rigidbody2D, Vector3> lastPos = new Dictionary<Rigidbody2D, Vector3> ();
 
 	public static void Start (int level) {
-		standing.Clear (); lastStep.Clear (); inTrigger.Clear (); lastPos.Clear ();
+		standing.Clear (); lastStep.Clear (); inTrigger.Clear (); lastPos.Clear (); floesGone.Clear ();
 		Levels.Register ();
 		Host.LoadFirstLevel (level);
 		Frames (1);
@@ -67,10 +68,16 @@ public static class Play {
 			Frames (1);
 			break;
 		case "frames": Frames (int.Parse (a[1])); break;
+		// S seconds pass on the device's clock (the free gift's time is read from it); then a frame.
+		case "wait": System.Threading.Thread.Sleep ((int)(F (a[1]) * 1000)); Frames (1); break;
 		case "land": Land (a.Length > 1 && a[1] == "back"); break;
 		case "hit": bool two = a[a.Length - 1] == "2"; Hit (string.Join (" ", a.Skip (1).Take (a.Length - (two ? 2 : 1))), two); break;
 		case "pass": Pass (string.Join (" ", a.Skip (1))); break;
+		case "fall": Fall (a.Length > 1 && a[1] == "2"); break;
+		case "look": Survey (a.Length > 1 ? string.Join (" ", a.Skip (1)) : null); break;
 		case "friend": Facebook.FacebookAccount.Friends.Add (new Facebook.FacebookFriend (a[1].ToLowerInvariant (), a[1], long.Parse (a[2]))); break;
+		// The app is closed and started again: a fresh engine and plugins, the same save folder.
+		case "restart": Host.Reset (); Plugins.Reset (); Start (0); break;
 		default: Debug.Log ("host: unknown action " + a[0]); break;
 		}
 	}
@@ -85,17 +92,21 @@ public static class Play {
 	}
 	public static T First<T> () where T : Component { return All<T> ().FirstOrDefault (); }
 
-	// A button press or an animation event: the public method on the first active component.
+	// A button press or an animation event: the public method on the first active component (a
+	// method of more than one parameter takes the words of arg in turn).
 	static void Call (string target, string arg) {
 		int dot = target.LastIndexOf ('.');
 		string typeName = target.Substring (0, dot), method = target.Substring (dot + 1);
 		Type type = Game.GetTypes ().FirstOrDefault (t => t.Name == typeName || t.FullName == typeName);
 		MonoBehaviour c = type == null ? null : All<MonoBehaviour> ().FirstOrDefault (b => type.IsInstanceOfType (b));
 		if (c == null) { Debug.Log ("host: no active " + typeName); return; }
-		MethodInfo m = type.GetMethods (BindingFlags.Public | BindingFlags.Instance)
-			.FirstOrDefault (x => x.Name == method && x.GetParameters ().Length == (arg == null ? 0 : 1));
+		var named = type.GetMethods (BindingFlags.Public | BindingFlags.Instance).Where (x => x.Name == method).ToArray ();
+		string[] words = arg == null ? new string[0] : arg.Split (' ');
+		MethodInfo m = named.FirstOrDefault (x => x.GetParameters ().Length == (arg == null ? 0 : 1)) ?? named.FirstOrDefault (x => x.GetParameters ().Length == words.Length);
 		if (m == null) { Debug.Log ("host: no method " + target); return; }
-		object[] args = arg == null ? null : new[] { Convert.ChangeType (arg, m.GetParameters ()[0].ParameterType, Inv) };
+		ParameterInfo[] ps = m.GetParameters ();
+		object[] args = ps.Length == 0 ? null : ps.Length == 1 ? new[] { Convert.ChangeType (arg, ps[0].ParameterType, Inv) }
+			: ps.Select ((p, i) => Convert.ChangeType (words[i], p.ParameterType, Inv)).ToArray ();
 		try { m.Invoke (c, args); }
 		catch (TargetInvocationException e) { Debug.LogError (e.InnerException.GetType ().Name + ": " + e.InnerException.Message); }
 	}
@@ -187,6 +198,13 @@ public static class Play {
 			}
 		}
 		foreach (var rb in lastPos.Keys.Where (r => r == null).ToArray ()) lastPos.Remove (rb);
+		// A floe leaves its floating platform's trigger past the side it drifts to.
+		foreach (var f in All<FloatingStepGeneration> ())
+			foreach (var floe in f.GetComponentsInChildren<OneDirectionStep> ()) {
+				float x = floe.transform.localPosition.x;
+				if (Mathf.Abs (x) > 1.5f && x * floe.speed > 0 && floesGone.Add (floe))
+					f.gameObject.SendMessage ("OnTriggerExit2D", floe.GetComponent<Collider2D> (), SendMessageOptions.DontRequireReceiver);
+			}
 	}
 
 	// The penguins in the air land on the lowest platform above the one they last stood on (with
@@ -238,6 +256,34 @@ public static class Play {
 		Frames (1);
 	}
 
+	// A penguin (with "2": the second) slips off its platform and drops as gravity would, at 6 units
+	// a second; the frames until it rests on a platform below (or 1.5 s).
+	static void Fall (bool second) {
+		var ps = Penguins ();
+		if (ps.Length == 0) { Debug.Log ("host: no penguin"); return; }
+		var p = second && ps.Length > 1 ? ps[1] : ps[0];
+		p.transform.parent = null;
+		p.transform.position += new Vector3 (0, -0.2f, 0);
+		var body = p.GetComponent<Rigidbody2D> ();
+		body.velocity = new Vector2 (0, -6);
+		Frames (1);
+		for (int i = 0; i < 90 && !standing.ContainsKey (p); i++) Frames (1);
+		if (standing.ContainsKey (p)) body.velocity = Vector2.zero;
+	}
+
+	// The world's objects now (not the UI), logged: each name with how many are active, or where
+	// the ones of that name are.
+	static void Survey (string name) {
+		if (name != null) {
+			foreach (var g in Host.Objects.Where (g => g.activeInHierarchy && g.name.Replace ("(Clone)", "") == name))
+				Debug.Log (string.Format (Inv, "host: {0} at ({1:0.00},{2:0.00}) turned {3:0}", name, g.transform.position.x, g.transform.position.y, g.transform.rotation.eulerAngles.z));
+			return;
+		}
+		var names = Host.Objects.Where (g => g.activeInHierarchy && !(g.transform is RectTransform) && g.GetComponent<Text> () == null)
+			.GroupBy (g => g.name.Replace ("(Clone)", "")).Select (n => n.Key + (n.Count () > 1 ? " x" + n.Count () : ""));
+		Debug.Log ("host: world " + string.Join (", ", names));
+	}
+
 	// What a player would see now.
 	public static string Show () {
 		var sb = new StringBuilder ();
@@ -251,6 +297,7 @@ public static class Play {
 		var screens = Host.Objects.Where (g => g.activeInHierarchy && g.transform is RectTransform && g.name != "Canvas")
 			.Select (g => { var i = g.GetComponent<Image> (); return i != null && i.sprite != null && i.sprite.name != g.name ? g.name + "(" + i.sprite.name + ")" : g.name; });
 		sb.Append ("screens: ").AppendLine (string.Join (", ", screens));
+		if (Application.loadedLevel == 2) sb.AppendLine (Level2.Row ());
 		var texts = All<Text> ().Where (t => t.text != "").Select (t => t.name + "=\"" + t.text.Replace ("\n", " ") + "\"");
 		sb.Append ("texts: ").AppendLine (string.Join ("; ", texts));
 		var gui = Host.Gui.Where (e => !string.IsNullOrEmpty (e.Text)).Select (e => e.Kind + " \"" + e.Text.Replace ("\n", " ").Trim () + "\"");
