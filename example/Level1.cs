@@ -80,7 +80,7 @@ public static partial class Level1 {
 		u.winChar = Button (over, "WinChar", "Win a character", false);
 		u.winCharRemaining = Panel (over, "WinCharRemaining", false);
 		Add<CoinsRemaining> (u.winCharRemaining).text = Label (u.winCharRemaining, "Remaining", "");
-		BuildDemo (u.howToPlay, u.winCharRemaining);
+		BuildHowToPlay (u.howToPlay, u.winCharRemaining);
 		var earn = Button (over, "EarnToWatch", "Watch a video: 20 coins", false);
 		Add<TurnOnNoti> (Panel (over, "NotificationDialog", true, "Turn on notifications for free gifts?"));
 

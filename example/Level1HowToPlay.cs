@@ -6,13 +6,13 @@ using static Assets;
 // keeps a shadow under the first), a click sound for its animation event (PlaySound), and the
 // character shown grey while the coins are short of a try (GreyScaleTest).
 public static partial class Level1 {
-	static void BuildDemo (GameObject howToPlay, GameObject winCharRemaining) {
-		var demo = Make ("Demo", howToPlay, 0, 2);
+	static void BuildHowToPlay (GameObject howToPlay, GameObject winCharRemaining) {
+		var demo = Make ("Illustration", howToPlay, 0, 2);
 		Sound (demo, "click");
 		Add<PlaySound> (demo);
 		var move = Add<PlayerMovement> (demo);
-		move.pingu1 = DemoBird (demo, "DemoBird1", -0.12f, move, false);
-		move.pingu2 = DemoBird (demo, "DemoBird2", 0.12f, move, true);
+		move.pingu1 = HowToPlayBird (demo, "HowToPlayBird1", -0.12f, move, false);
+		move.pingu2 = HowToPlayBird (demo, "HowToPlayBird2", 0.12f, move, true);
 		var shadow = Make ("Shadow", demo, -0.12f, 1.5f);
 		Look (shadow, "shadow");
 		Add<PosFollow> (shadow).guide = move.pingu1;
@@ -23,7 +23,7 @@ public static partial class Level1 {
 		Add<GreyScaleTest> (locked).greyScale = Shader.Find ("greyScale");
 	}
 
-	static GameObject DemoBird (GameObject demo, string name, float x, PlayerMovement move, bool leader) {
+	static GameObject HowToPlayBird (GameObject demo, string name, float x, PlayerMovement move, bool leader) {
 		var b = Make (name, demo, x, 2);
 		Look (b, "bird");
 		Add<Animator> (b);
