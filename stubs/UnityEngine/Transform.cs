@@ -13,7 +13,6 @@ namespace UnityEngine
 		[NonSerialized] internal List<Transform> kids = new List<Transform>();
 
 		public Vector3 localPosition { get => lp; set => lp = value; }
-		public Quaternion localRotation { get => lr; set => lr = value; }
 		public Vector3 localScale { get => ls; set => ls = value; }
 		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 
