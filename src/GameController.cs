@@ -163,7 +163,7 @@ public class GameController : MonoBehaviour {
 	}
 }
 /// <summary>
-/// Whitelist binder. Only the exact full names of PlayerData, GiftTime and List&lt;int&gt; resolve,
+/// Whitelist binder. Only the full names of PlayerData, GiftTime and List&lt;int&gt; resolve,
 /// and the assembly name is ignored. Adding a field of another reference type to a save class
 /// requires an entry here, or loading will fail.
 /// </summary>
