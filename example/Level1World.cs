@@ -119,6 +119,8 @@ public static partial class Level1 {
 			s.snowBall = Spawner ();
 			var l = Make ("left limit", p, -3.5f, 0.3f); l.tag = "Limit";
 			var r = Make ("right limit", p, 3.5f, 0.3f); r.tag = "Limit";
+			Collider (l, true);
+			Collider (r, true);
 			s.leftLimit = l;
 			s.rightLimit = r;
 			s.coins = new[] { Coin (), Fish (), GodFish () };

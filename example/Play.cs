@@ -154,7 +154,8 @@ public static class Play {
 	}
 
 	// What the physics would report after a frame: penguins resting on or leaving platforms, the
-	// guide sensors, the reels passing the slot machine's window, objects reaching a Desroyer.
+	// guide sensors, walkers and floes with a body reaching a Limit's trigger, the reels passing the
+	// slot machine's window, objects reaching a Desroyer.
 	static void Contacts () {
 		var penguins = Penguins ();
 		foreach (var kv in standing.ToArray ()) {
@@ -179,6 +180,14 @@ public static class Play {
 				bool over = Mathf.Abs (d.x) < 0.3f && Mathf.Abs (d.y) < 1;
 				if (over && inTrigger.Add ((s.gameObject, p))) Contact (s.gameObject, p);
 				else if (!over) inTrigger.Remove ((s.gameObject, p));
+			}
+		var limits = Host.Objects.Where (g => g.activeInHierarchy && g.tag == "Limit" && TriggerOf (g) != null && TriggerOf (g).isTrigger).ToArray ();
+		foreach (var rb in All<Rigidbody2D> ().Where (r => (r.GetComponent<Enemy> () != null || r.GetComponent<OneDirectionStep> () != null) && r.GetComponent<Collider2D> () != null))
+			foreach (var l in limits) {
+				Vector3 d = rb.transform.position - l.transform.position;
+				bool over = Mathf.Abs (d.x) < 0.5f && Mathf.Abs (d.y) < 0.5f;
+				if (over && inTrigger.Add ((l, rb.gameObject))) Contact (rb.gameObject, l);
+				else if (!over) inTrigger.Remove ((l, rb.gameObject));
 			}
 		foreach (var sm in All<SlotMachine> ())
 			foreach (var plane in sm.planes)
@@ -276,7 +285,8 @@ public static class Play {
 	static void Survey (string name) {
 		if (name != null) {
 			foreach (var g in Host.Objects.Where (g => g.activeInHierarchy && g.name.Replace ("(Clone)", "") == name))
-				Debug.Log (string.Format (Inv, "host: {0} at ({1:0.00},{2:0.00}) turned {3:0}", name, g.transform.position.x, g.transform.position.y, g.transform.rotation.eulerAngles.z));
+				Debug.Log (string.Format (Inv, "host: {0} at ({1:0.00},{2:0.00}) turned {3:0}{4}", name, g.transform.position.x, g.transform.position.y, g.transform.rotation.eulerAngles.z,
+					Mathf.Abs (g.transform.rotation.eulerAngles.y - 180) < 1 ? " facing back" : ""));
 			return;
 		}
 		var names = Host.Objects.Where (g => g.activeInHierarchy && !(g.transform is RectTransform) && g.GetComponent<Text> () == null)

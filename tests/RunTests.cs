@@ -247,4 +247,25 @@ public class RunTests : GameTest {
 		Assert.Equal (0, Control.score);
 		Assert.True (Ui ("StartScreen").activeSelf);
 	}
+
+	[Fact]
+	public void Job6_ForestRollersAndSpidersASpiderTurnsAtEachLimitAndWalksItsWay () {
+		Play.Start (0);
+		Control.avialableCharacter = new List<int> { 0, 29 }; // the tiger, of the forest, selected
+		Control.indexOfCharacter = 1;
+		Control.Save ();
+		Do ("call Settings.StartGame", "frames 2");
+		Assert.Equal (0, Control.currentEnvironmentIndex);
+		var enemies = Host.Objects.Where (g => g.GetComponent<EnemySpikeRoller> () != null).Select (g => g.name).Distinct ();
+		Assert.Equal (new[] { "roller(Clone)", "spider(Clone)" }, enemies.OrderBy (n => n));
+		var s = Find<Enemy> ();
+		Assert.Equal (180f, s.transform.rotation.eulerAngles.y, 1);
+		float x = s.transform.position.x, vx = s.rigidbody2D.velocity.x;
+		Play.Frames (1);
+		Assert.Equal (x + (vx - s.speed) / 60f, s.transform.position.x, 4);
+		var step = s.transform.parent.GetComponent<StepBasic> ();
+		s.transform.position = (x > 0 ? step.leftLimit : step.rightLimit).transform.position; // walked across
+		Play.Frames (1);
+		Assert.Equal (0f, s.transform.rotation.eulerAngles.y, 1);
+	}
 }
