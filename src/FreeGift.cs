@@ -32,14 +32,10 @@ public class FreeGift : MonoBehaviour {
         print("after: " + GameController.control.coins);
     }
 
-    /// <summary>
-    /// OnDisable uses text, which is only set by GiveAGift, so that must run before this object is
-    /// disabled.
-    /// </summary>
     void  OnDisable()
     {
         button.gameObject.SetActive(false);
-        text.GetComponent<Text>().text = string.Empty;
+        GameObject.Find("GiftText").GetComponent<Text>().text = string.Empty;
         GameObject.Find("Free Gift In").GetComponent<Text>().text = string.Empty;
         gameScreen.SetActive(true);
         uIWhile.SetActive(true);

@@ -87,8 +87,7 @@ public class GiftMachine : MonoBehaviour
             sp.sortingLayerID = 4;
             sp.sortingOrder += 10;
         }
-        // Duplicate prize: refund 20 and return early, so the list is not changed and Save is not
-        // called here.
+        // Duplicate prize: refund 20, save the coins and return early, so the list is not changed.
         foreach (int a in GameController.control.avialableCharacter)
         {
             if (a == k)
@@ -96,6 +95,7 @@ public class GiftMachine : MonoBehaviour
                 newAndOld.text = "Oops!! you have already unlocked this character\n before so we are giving 20 coins back.";
                 newAndOld.fontSize = 24;
                 GameController.control.coins += 20;
+                GameController.control.Save();
                 return;
             }
         }

@@ -300,6 +300,7 @@ public class LeaderBoard : MonoBehaviour
 
         // A fresh list, so rows from an earlier query are not carried over.
         scores = new List<object>();
+        playerRank = 0;
 
         var scoresList = Util.DeserializeScores(result.Text);
         for (int k = 0; k < limit; k ++)
@@ -530,7 +531,8 @@ public class LeaderBoard : MonoBehaviour
                 }
 
                 k++;
-                // Taken after the increment, so the rank is 1-based. It is set only while still 0.
+                // Taken after the increment, so the rank is 1-based. It is set only while still 0, and
+                // ScoresCallback clears it for each new list.
                 if (FB.UserId == (string)user["id"] && playerRank == 0)
                 {
                     playerRank = k;

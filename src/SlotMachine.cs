@@ -104,10 +104,11 @@ public class SlotMachine : MonoBehaviour {
                                     button.SetActive(true);
                                     foreach (int k in GameController.control.avialableCharacter)
                                     {
-                                        // A character already owned is shown but not added again
-                                        // or saved.
+                                        // A character already owned is shown but not added
+                                        // again; the spent coins are saved.
                                         if (k == i)
                                         {
+                                            GameController.control.Save();
                                             return;
                                         }
                                     }

@@ -120,6 +120,7 @@ public class GiftAdsTests : GameTest {
 		Begin ();
 		GameOver ();
 		Do ("press FreeGiftButton", "call FreeGift.StopAnim", "call UIController.BackFromFreeGiftScreen", "frames 1");
+		Assert.DoesNotContain (Host.Logged, l => l.Contains ("Exception"));
 		Assert.Null (Find<FreeGift> ());
 		Assert.True (UI.gameOverScreen.activeSelf);
 		Assert.True (UI.freeGiftButton.activeSelf);

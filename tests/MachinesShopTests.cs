@@ -146,7 +146,7 @@ public class MachinesShopTests : GameTest {
 		Assert.All (Find<SlotMachine> ().planes, p => Assert.Equal (Vector2.zero, p.GetComponent<Rigidbody2D> ().velocity));
 	}
 
-	// An owned prize: the gift machine gives 20 coins back and saves nothing; the slot only shows it.
+	// An owned prize: the gift machine gives 20 coins back; the slot only shows it. Both save the coins.
 	[Fact]
 	public void AnOwnedPrizeUnlocksNothing () {
 		OpenGiftMachine (100);
@@ -155,9 +155,9 @@ public class MachinesShopTests : GameTest {
 		Capsule ();
 		Assert.Equal (20, Control.coins);
 		Assert.StartsWith ("Oops!! you have already unlocked", Label ("NewAndOld"));
-		Assert.Equal (new[] { 0 }, Saved ());
 		Do ("call GiftMachine.BackToMain", "frames 1");
 		Assert.Equal (1, Application.loadedLevel);
+		Assert.Equal (20, Control.coins);
 		Control.coins = 100;
 		Control.avialableCharacter = Enumerable.Range (0, 44).ToList ();
 		Control.indexOfCharacter = 3;
@@ -167,7 +167,8 @@ public class MachinesShopTests : GameTest {
 		Assert.True (sm.button.activeSelf);
 		Assert.Equal (44, Control.avialableCharacter.Count);
 		Assert.Equal (3, Control.indexOfCharacter);
-		Assert.Equal (new[] { 0 }, Saved ());
+		Do ("call SlotMachine.GoToMainScene", "frames 1", "press Start", "frames 2");
+		Assert.Equal (0, Control.coins);
 	}
 
 	[Theory]

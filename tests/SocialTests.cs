@@ -77,6 +77,11 @@ public class SocialTests : GameTest {
 		Assert.Contains ("Shared!", Labels ());
 		Do ("frames 130");
 		Assert.DoesNotContain ("Shared!", Labels ());
+		// A new scores list ranks the player anew: Share posts the rank the board draws.
+		Friends ("Bo", 50, "Cy", 45);
+		Do ("call GameOverScreen.Retry", "frames 5", "call LeaderBoard.Share");
+		Assert.Equal ("1. Bo 50|2. Cy 45|3. Ana 30|4. Zed 0", Rows ());
+		Assert.Equal ("hey i ranked 4 in sticky jump game", FacebookAccount.Posts.Last ().LinkCaption);
 		Do ("call LeaderBoard.Hide", "key Escape");
 		Assert.Equal ("", Rows ());
 		Assert.False (lb.leaderboard.activeSelf);
