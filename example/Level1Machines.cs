@@ -5,7 +5,7 @@ using static Assets;
 // Level 1's machines: the gift (capsule) machine that UIController.Winchar opens, and the slot
 // machine whose reels pass its window.
 public static partial class Level1 {
-	public const float ReelBottom = 3, ReelTop = 7;
+	public const float ReelBottom = 3;
 
 	static GameObject GiftMachinePrefab () {
 		return Prefab ("gift machine", root => {

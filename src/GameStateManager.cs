@@ -9,7 +9,6 @@ public static class GameStateManager {
 
 	public static int Score {
 		get { return GameController.control.score; }
-		set { GameController.control.score = value; }
 	}
 
 	public static int HighScore {

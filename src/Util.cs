@@ -6,11 +6,8 @@ using Facebook.MiniJSON;
 /// Graph API helpers for the Facebook board: query strings, answer parsing and drawing.
 /// </summary>
 public static class Util {
-	public static string GetPictureURL (string facebookID, int? width = null, int? height = null) {
-		string url = "/" + facebookID + "/picture?type=square&redirect=false";
-		if (width != null) url += "&width=" + width;
-		if (height != null) url += "&height=" + height;
-		return url;
+	public static string GetPictureURL (string facebookID, int width, int height) {
+		return "/" + facebookID + "/picture?type=square&redirect=false&width=" + width + "&height=" + height;
 	}
 
 	public static void LogError (string message) {

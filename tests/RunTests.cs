@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -121,7 +122,7 @@ public class RunTests : GameTest {
 		Do ("frames 120");
 		Assert.NotEqual (cx, cloud.transform.position.x);
 		Assert.NotEqual (sx, step.transform.position.x);
-		Assert.True (sea.renderer.material.GetTextureOffset ("_MainTex").x > 0);
+		Assert.True (((Vector2)typeof (LoopingBG).GetField ("uvOffset", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (sea)).x > 0);
 		Assert.Equal (0f, tilt.transform.rotation.eulerAngles.z, 1);
 		Assert.Equal (0.5f, Host.Objects.First (g => g.name == "snow(Clone)").GetComponent<ParticleSystem> ().startSpeed);
 		BothLand ();
@@ -144,7 +145,7 @@ public class RunTests : GameTest {
 		Assert.InRange (move.pingu2.transform.position.x, 3f, 3.2f);
 		Assert.Equal (move.pingu2.transform.position.x - 0.23f, move.pingu1.transform.position.x, 3);
 		Assert.Equal (move.pingu1.transform.position.x, Find<PosFollow> ().transform.position.x, 3);
-		Assert.Equal (1f, move.pingu2.GetComponent<Animator> ().GetFloat ("speed"));
+		Assert.Equal (360f, move.pingu2.GetComponent<Animator> ().speed); // the walk plays at tilt times JumpPath's speed
 		Assert.True (Find<PlaySound> ().audio.isPlaying);
 		Do ("call UIController.CloseHowToPlay", "call UIController.TapToPlay", "hit roller", "frames 100");
 		Assert.All (Find<GreyScaleTest> ().GetComponentsInChildren<SpriteRenderer> (), r => Assert.Equal ("greyScale", r.material.shader.name));

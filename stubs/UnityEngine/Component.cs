@@ -11,10 +11,8 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
-		public string tag { get => go.tag; set => go.tag = value; }
 
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
 

@@ -59,7 +59,7 @@ namespace UnityEngine
 
 		public static void RegisterLevel(int index, Action build) => levels[index] = build;
 		public static void LoadFirstLevel(int index) => Load(index, false);
-		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
+		static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 
 		public static GameObject Prefab(string name) => new GameObject(name) { prefab = true };
 
@@ -67,20 +67,16 @@ namespace UnityEngine
 		{
 			Input.down = Input.held = true;
 			Input.mouse = screenPosition;
-			Input.phase = TouchPhase.Began;
 		});
 		public static void MouseMove(Vector3 screenPosition) => Input.queued.Add(() =>
 		{
-			Input.dx += (screenPosition.x - Input.mouse.x) * 0.1f;
 			Input.dy += (screenPosition.y - Input.mouse.y) * 0.1f;
 			Input.mouse = screenPosition;
-			if (Input.held && Input.phase != TouchPhase.Began) Input.phase = TouchPhase.Moved;
 		});
 		public static void MouseUp() => Input.queued.Add(() =>
 		{
 			Input.up = true;
 			Input.held = false;
-			Input.phase = TouchPhase.Ended;
 		});
 		public static void KeyDown(KeyCode key) => Input.queued.Add(() => Input.keysDown.Add(key));
 		public static void KeyUp(KeyCode key) => Input.queued.Add(() => Input.keysUp.Add(key));
@@ -90,8 +86,6 @@ namespace UnityEngine
 			Logged.Add(line);
 			Console.WriteLine(line);
 		}
-
-		public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
 
 		public static void Frame()
 		{
@@ -285,7 +279,7 @@ namespace UnityEngine
 			{
 				if (!routines.Contains(r)) continue;
 				if (r.owner.destroyed || !r.owner.gameObject.Live) { routines.Remove(r); continue; }
-				bool ready = r.frame < frame && (r.wait is WaitForSeconds ? Time.time >= r.until : !(r.wait is WWW www) || www.isDone);
+				bool ready = r.frame < frame && (!(r.wait is WaitForSeconds) || Time.time >= r.until);
 				if (ready && !Step(r)) routines.Remove(r);
 			}
 		}

@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal bool active = true, kept, prefab;
 		internal List<Component> comps = new List<Component>();
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -93,21 +92,17 @@ namespace UnityEngine
 			return null;
 		}
 
-		// Calls the method on every MonoBehaviour of this object, enabled or not (private too).
+		// Calls the method on every MonoBehaviour of this object, enabled or not (private too). Only
+		// the host sends messages (the game never does), and it requires no receiver.
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
-			bool received = false;
-			if (Live)
-				foreach (Component c in comps.ToArray())
-				{
-					if (!(c is MonoBehaviour b) || b.destroyed) continue;
-					MethodInfo m = Host.Method(b.GetType(), methodName, -1);
-					if (m == null) continue;
-					received = true;
-					Host.Call(b, m, m.GetParameters().Length == 0 ? null : new[] { value });
-				}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			if (!Live) return;
+			foreach (Component c in comps.ToArray())
+			{
+				if (!(c is MonoBehaviour b) || b.destroyed) continue;
+				MethodInfo m = Host.Method(b.GetType(), methodName, -1);
+				if (m != null) Host.Call(b, m, m.GetParameters().Length == 0 ? null : new[] { value });
+			}
 		}
 
 		public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();

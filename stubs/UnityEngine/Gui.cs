@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public string Kind;
 		public string Text;
-		public Rect Rect;
 	}
 
 	public class GUIStyle
@@ -46,7 +45,7 @@ namespace UnityEngine
 				r = new Rect(r.x + a.x, r.y + a.y, r.width, r.height);
 				if (r.x >= a.x + a.width || r.x + r.width <= a.x || r.y >= a.y + a.height || r.y + r.height <= a.y) return;
 			}
-			Host.Gui.Add(new GuiEntry { Kind = kind, Rect = r, Text = text });
+			Host.Gui.Add(new GuiEntry { Kind = kind, Text = text });
 		}
 		public static void Label(Rect position, string text) => Add("Label", position, text);
 		public static void Label(Rect position, string text, GUIStyle style) => Add("Label", position, text);

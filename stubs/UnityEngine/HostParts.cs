@@ -7,7 +7,6 @@ namespace UnityEngine
 	public static partial class Host
 	{
 		public static List<GuiEntry> Gui { get; } = new List<GuiEntry>();
-		public static void Seed(int seed) => Random.Seed(seed);
 
 		static partial void ResetParts()
 		{
@@ -15,7 +14,6 @@ namespace UnityEngine
 			GUI.Reset();
 			SocialPlatforms.Social.Active = null;
 			Random.Seed(0);
-			Physics2D.Reset();
 			Shader.Reset();
 		}
 	}

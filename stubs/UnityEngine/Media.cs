@@ -6,24 +6,18 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-	// No clips: parameters, speed and the state last played are kept. The parameters are kept per
+	// No clips: parameters and speed are kept. The parameters are kept per
 	// component outside its fields, so a copy made by Instantiate starts with its own, as in Unity.
 	public class Animator : Behaviour
 	{
 		static ConditionalWeakTable<Animator, Dictionary<string, object>> parameters = new ConditionalWeakTable<Animator, Dictionary<string, object>>();
 		Dictionary<string, object> P => parameters.GetValue(this, _ => new Dictionary<string, object>());
 		public float speed = 1;
-		public string currentState { get; private set; }
-		public float currentStateTime { get; private set; }
 		public void SetBool(string name, bool value) { P[name] = value; }
 		public bool GetBool(string name) => P.TryGetValue(name, out object v) && v is bool b && b;
 		public void SetFloat(string name, float value) { P[name] = value; }
-		public float GetFloat(string name) => P.TryGetValue(name, out object v) && v is float f ? f : 0;
-		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-		{
-			currentState = stateName;
-			currentStateTime = normalizedTime;
-		}
+		// No clips: there is no state to play.
+		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
 	}
 
 	public class AudioClip : Object
@@ -62,7 +56,6 @@ namespace UnityEngine
 	{
 		public Shader shader;
 		public Texture mainTexture;
-		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		internal Renderer owner;
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source)
@@ -70,10 +63,9 @@ namespace UnityEngine
 			name = source.name;
 			shader = source.shader;
 			mainTexture = source.mainTexture;
-			offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
-		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-		public Vector2 GetTextureOffset(string propertyName) => offsets.TryGetValue(propertyName, out Vector2 v) ? v : Vector2.zero;
+		// Nothing is drawn, so the offset is not kept.
+		public void SetTextureOffset(string propertyName, Vector2 offset) { }
 	}
 
 	public class Renderer : Component

@@ -1,7 +1,6 @@
 // Stand-in for the Unity 4.6 engine: UnityEngine.Object (names, null checks of destroyed objects,
 // Instantiate, Destroy, DontDestroyOnLoad).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -40,26 +39,18 @@ namespace UnityEngine
 			if (g != null) g.kept = true;
 		}
 
-		public static Object Instantiate(Object original) => Clone(original, null, Quaternion.identity);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, position, rotation);
-
-		static Object Clone(Object original, Vector3? position, Quaternion rotation)
+		// Copies a GameObject (or a component's GameObject) with its hierarchy.
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-			if (src == null)
-			{
-				Object o = (Object)original.MemberwiseClone();
-				o.name = original.name + "(Clone)";
-				return o;
-			}
+			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<(Component, Component)>();
 			GameObject root = CloneTree(src, null, map, pairs);
 			foreach (var (a, b) in pairs) CopyFields(a, b, map);
 			root.name = src.name + "(Clone)";
-			root.transform.lp = position ?? src.transform.position;
-			root.transform.lr = position.HasValue ? rotation : src.transform.rotation;
+			root.transform.lp = position;
+			root.transform.lr = rotation;
 			Host.Sync(root);
 			return (Object)map[original];
 		}
@@ -91,8 +82,8 @@ namespace UnityEngine
 
 		static object Map(object v, Dictionary<object, object> map) => v != null && map.TryGetValue(v, out object c) ? c : v;
 
-		// References into the copied hierarchy point at the copy; arrays and collections are new
-		// ones with the same (or remapped) elements; anything else is shared.
+		// References into the copied hierarchy point at the copy; arrays are new ones with the same
+		// (or remapped) elements; anything else is shared (no copied prefab holds a List).
 		static object CopyValue(object v, Dictionary<object, object> map)
 		{
 			if (v is Object) return Map(v, map);
@@ -101,20 +92,6 @@ namespace UnityEngine
 				var c = (Array)a.Clone();
 				if (a.Rank == 1 && !a.GetType().GetElementType().IsValueType)
 					for (int i = 0; i < c.Length; i++) c.SetValue(Map(c.GetValue(i), map), i);
-				return c;
-			}
-			Type t = v?.GetType();
-			if (t == null || !t.IsGenericType || t.Namespace != "System.Collections.Generic") return v;
-			if (v is IList l)
-			{
-				var c = (IList)Activator.CreateInstance(t);
-				foreach (object e in l) c.Add(Map(e, map));
-				return c;
-			}
-			if (v is IDictionary d)
-			{
-				var c = (IDictionary)Activator.CreateInstance(t);
-				foreach (DictionaryEntry e in d) c[e.Key] = Map(e.Value, map);
 				return c;
 			}
 			return v;

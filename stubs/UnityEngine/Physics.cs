@@ -1,11 +1,10 @@
 // Stand-in for the Unity 4.6 engine: 2D physics bodies and colliders. No solver: no gravity, no
 // collisions, no contact detection (contacts are the host's part).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
+	public enum ForceMode2D { Force }
 
 	public class Rigidbody2D : Component
 	{
@@ -17,7 +16,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
 		{
-			velocity += mode == ForceMode2D.Force ? force / mass * Time.fixedDeltaTime : force / mass;
+			velocity += force / mass * Time.fixedDeltaTime;
 		}
 
 		// The force is in the body's own axes: turned by its z angle, as a 2D body has no other.
@@ -28,25 +27,18 @@ namespace UnityEngine
 			AddForce(new Vector2(force.x * c - force.y * s, force.x * s + force.y * c), mode);
 		}
 
+		// The game only ever stops a body's turning (angularVelocity 0): no rotation step.
 		internal void PhysicsStep(float dt)
 		{
 			if (isKinematic) return;
 			transform.position += (Vector3)(velocity * dt);
-			if (!fixedAngle && angularVelocity != 0)
-				transform.rotation = Quaternion.Euler(0, 0, angularVelocity * dt) * transform.rotation;
 		}
 	}
 
+	// No collisions are solved here, so the layers to ignore are not kept.
 	public static class Physics2D
 	{
-		static HashSet<(int, int)> ignored = new HashSet<(int, int)>();
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-		{
-			var k = layer1 < layer2 ? (layer1, layer2) : (layer2, layer1);
-			if (ignore) ignored.Add(k); else ignored.Remove(k);
-		}
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored.Contains(layer1 < layer2 ? (layer1, layer2) : (layer2, layer1));
-		internal static void Reset() => ignored.Clear();
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { }
 	}
 
 	public class Collider2D : Behaviour

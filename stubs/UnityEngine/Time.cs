@@ -4,7 +4,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Runtime.CompilerServices;
 using System.Text;
+
+[assembly: InternalsVisibleTo("Plugins")]
 
 namespace UnityEngine
 {
@@ -38,14 +41,17 @@ namespace UnityEngine
 		public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
 
 		// The renderer is not rebuilt: a blank (black) PNG of the screen's size is written.
-		public static void CaptureScreenshot(string filename)
+		public static void CaptureScreenshot(string filename) =>
+			WriteBlankPng(Path.IsPathRooted(filename) ? filename : Path.Combine(persistentDataPath, filename), Screen.width, Screen.height);
+
+		// A black PNG of w by h; the Facebook stand-in writes its placeholder pictures with it too.
+		internal static void WriteBlankPng(string file, int w, int h)
 		{
-			int w = Screen.width, h = Screen.height;
 			var ms = new MemoryStream();
 			using (var z = new ZLibStream(ms, CompressionLevel.Optimal)) z.Write(new byte[(w * 3 + 1) * h]);
 			var head = new byte[13];
 			Be(head, 0, w); Be(head, 4, h); head[8] = 8; head[9] = 2;
-			using var f = File.Create(Path.IsPathRooted(filename) ? filename : Path.Combine(persistentDataPath, filename));
+			using var f = File.Create(file);
 			f.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
 			Chunk(f, "IHDR", head);
 			Chunk(f, "IDAT", ms.ToArray());
@@ -69,12 +75,10 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape = 27 }
 	public struct Touch
 	{
 		public Vector2 position;
-		public TouchPhase phase;
 	}
 
 	// What the host set; down and up flags last one frame.
@@ -82,8 +86,7 @@ namespace UnityEngine
 	{
 		internal static bool held, down, up;
 		internal static Vector3 mouse;
-		internal static float dx, dy;
-		internal static TouchPhase phase;
+		internal static float dy;
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
 		internal static List<Action> queued = new List<Action>();
 
@@ -94,20 +97,19 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) => button == 0 && held;
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
-		public static Touch[] touches => held || up ? new[] { new Touch { position = mouse, phase = phase } } : new Touch[0];
+		public static Touch[] touches => held || up ? new[] { new Touch { position = mouse } } : new Touch[0];
 		public static float GetAxis(string axisName) =>
-			axisName == "Mouse Y" ? dy : axisName == "Mouse X" ? dx : throw new ArgumentException("Input Axis " + axisName + " is not setup.");
+			axisName == "Mouse Y" ? dy : throw new ArgumentException("Input Axis " + axisName + " is not setup.");
 
 		internal static void BeginFrame()
 		{
-			if (held) phase = TouchPhase.Stationary;
 			foreach (Action a in queued) a();
 			queued.Clear();
 		}
 		internal static void EndFrame()
 		{
 			down = up = false;
-			dx = dy = 0;
+			dy = 0;
 			keysDown.Clear();
 			keysUp.Clear();
 		}

@@ -26,7 +26,6 @@ namespace UnityEngine
 			get => par == null ? lr : par.rotation * lr;
 			set => lr = par == null ? value : Quaternion.Inverse(par.rotation) * value;
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		internal Vector3 lossyScale => par == null ? ls : Vector3.Scale(par.lossyScale, ls);
 
 		Vector3 TransformPoint(Vector3 p)

@@ -1,6 +1,6 @@
 // Stand-in for the Chartboost ads plugin: caching and showing interstitials and rewarded videos,
 // and the events they raise. No ad network is reached: a cached location is one the game asked
-// to cache; Reward (settable by the host) is what a completed video reports.
+// to cache. A completed video reports no reward amount (0): the game gives its own.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,7 +22,6 @@ namespace ChartboostSDK {
 	public enum CBImpressionError { NoAdFound }
 
 	public static class Chartboost {
-		public static int Reward;
 		static HashSet<string> interstitials = new HashSet<string> ();
 		static HashSet<string> videos = new HashSet<string> ();
 
@@ -42,12 +41,7 @@ namespace ChartboostSDK {
 		public static event Action<CBLocation> didDisplayRewardedVideo;
 		public static event Action<CBLocation> willDisplayVideo;
 
-		static Chartboost () {
-			Reset ();
-		}
-
 		internal static void Reset () {
-			Reward = 20;
 			interstitials.Clear ();
 			videos.Clear ();
 			didFailToRecordClick = null;
@@ -98,10 +92,10 @@ namespace ChartboostSDK {
 				foreach (Func<CBLocation, bool> ask in shouldDisplayRewardedVideo.GetInvocationList ())
 					if (!ask (location)) return;
 			videos.Remove (location.ToString ());
-			Debug.Log ("Chartboost: rewarded video shown at " + location + ", reward " + Reward);
+			Debug.Log ("Chartboost: rewarded video shown at " + location);
 			if (willDisplayVideo != null) willDisplayVideo (location);
 			if (didDisplayRewardedVideo != null) didDisplayRewardedVideo (location);
-			if (didCompleteRewardedVideo != null) didCompleteRewardedVideo (location, Reward);
+			if (didCompleteRewardedVideo != null) didCompleteRewardedVideo (location, 0);
 			if (didCloseRewardedVideo != null) didCloseRewardedVideo (location);
 			if (didDismissRewardedVideo != null) didDismissRewardedVideo (location);
 		}

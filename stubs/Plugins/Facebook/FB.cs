@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Text.Json;
 using Facebook;
 using Facebook.Unity;
@@ -16,7 +15,7 @@ namespace Facebook.Unity {
 }
 
 namespace Facebook {
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET }
 }
 
 public class FBResult {
@@ -40,12 +39,10 @@ public static class FB {
 		if (onInitComplete != null) onInitComplete ();
 	}
 
+	// The game passes no callback.
 	public static void Login (string scope, FacebookDelegate callback) {
 		FacebookAccount.LoggedIn = true;
 		Debug.Log ("Facebook: " + FacebookAccount.Id + " signed in (" + scope + ")");
-		if (callback != null)
-			callback (new FBResult (JsonSerializer.Serialize (new Dictionary<string, object> {
-				{ "is_logged_in", true }, { "user_id", FacebookAccount.Id } })));
 	}
 
 	public static void Logout () {
@@ -55,19 +52,18 @@ public static class FB {
 
 	// Answers on a later frame, as the Graph API does.
 	public static void API (string query, HttpMethod method, FacebookDelegate callback) {
-		FBResult result = Answer (query, method);
+		FBResult result = Answer (query);
 		if (callback != null) Later.Run (() => callback (result));
 	}
 
 	public static void Feed (string toId, string link, string linkName, string linkCaption, string linkDescription, string picture) {
-		FacebookAccount.Posts.Add (new FeedPost { ToId = toId, Link = link, LinkName = linkName,
-			LinkCaption = linkCaption, LinkDescription = linkDescription, Picture = picture });
+		FacebookAccount.Posts.Add (new FeedPost { LinkCaption = linkCaption });
 		Debug.Log ("Facebook: feed post: " + linkName + " | " + linkCaption + " | " + link);
 	}
 
-	static FBResult Answer (string query, HttpMethod method) {
+	// The game only reads (GET).
+	static FBResult Answer (string query) {
 		if (!FacebookAccount.LoggedIn) return new FBResult (null, "not logged in");
-		if (method != HttpMethod.GET) return new FBResult (null, "unsupported method " + method);
 		string path = query.Split ('?')[0].TrimStart ('/');
 		if (path.StartsWith ("v") && path.Contains ("/") && char.IsDigit (path[1]))
 			path = path.Substring (path.IndexOf ('/') + 1);
@@ -123,47 +119,9 @@ public static class FB {
 		string file = Path.Combine (Application.persistentDataPath, "facebook_picture_" + width + "x" + height + ".png");
 		if (!File.Exists (file)) {
 			Directory.CreateDirectory (Path.GetDirectoryName (file));
-			File.WriteAllBytes (file, BlankPng (width, height));
+			Application.WriteBlankPng (file, width, height);
 		}
 		return new Dictionary<string, object> { { "data", new Dictionary<string, object> {
 			{ "url", new Uri (Path.GetFullPath (file)).AbsoluteUri }, { "is_silhouette", false } } } };
-	}
-
-	static byte[] BlankPng (int width, int height) {
-		MemoryStream pixels = new MemoryStream ();
-		using (ZLibStream z = new ZLibStream (pixels, CompressionLevel.Optimal, true)) {
-			byte[] row = new byte[1 + width * 4];
-			for (int i = 1; i < row.Length; i++) row[i] = 255;
-			for (int y = 0; y < height; y++) z.Write (row, 0, row.Length);
-		}
-		MemoryStream png = new MemoryStream ();
-		png.Write (new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-		byte[] header = new byte[13];
-		BigEndian (header, 0, (uint)width);
-		BigEndian (header, 4, (uint)height);
-		header[8] = 8; // bit depth
-		header[9] = 6; // RGBA
-		Chunk (png, "IHDR", header);
-		Chunk (png, "IDAT", pixels.ToArray ());
-		Chunk (png, "IEND", new byte[0]);
-		return png.ToArray ();
-	}
-
-	static void Chunk (Stream png, string type, byte[] data) {
-		byte[] b = new byte[12 + data.Length];
-		BigEndian (b, 0, (uint)data.Length);
-		for (int i = 0; i < 4; i++) b[4 + i] = (byte)type[i];
-		Array.Copy (data, 0, b, 8, data.Length);
-		uint crc = 0xFFFFFFFF;
-		for (int i = 4; i < 8 + data.Length; i++) {
-			crc ^= b[i];
-			for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
-		}
-		BigEndian (b, 8 + data.Length, ~crc);
-		png.Write (b, 0, b.Length);
-	}
-
-	static void BigEndian (byte[] b, int at, uint v) {
-		b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v;
 	}
 }

@@ -16,7 +16,7 @@ namespace Facebook {
 	}
 
 	public class FeedPost {
-		public string ToId, Link, LinkName, LinkCaption, LinkDescription, Picture;
+		public string LinkCaption;
 	}
 
 	public static class FacebookAccount {

@@ -1,6 +1,7 @@
 // Stand-in for the Google Play Games plugin: the Social platform it installs (sign-in,
 // achievements, leaderboards). Google's service is not rebuilt: what is reported is kept here and
-// answered from; AccountId, Scores and Achievements are readable and settable by the host.
+// answered from; a test reads and sets Scores and Achievements. No host or test sets AccountId: the
+// player is always "player".
 using System;
 using System.Collections.Generic;
 using UnityEngine;

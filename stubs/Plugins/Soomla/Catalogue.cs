@@ -3,22 +3,15 @@
 using System.Globalization;
 
 namespace Soomla.Store {
+	// The store reads the goods alone: the game sells no currency, packs or categories.
 	public interface IStoreAssets {
-		int GetVersion ();
-		VirtualCurrency[] GetCurrencies ();
 		VirtualGood[] GetGoods ();
-		VirtualCurrencyPack[] GetCurrencyPacks ();
-		VirtualCategory[] GetCategories ();
 	}
 
 	public abstract class VirtualItem {
-		public string Name;
-		public string Description;
 		public string ItemId;
 
 		protected VirtualItem (string name, string description, string itemId) {
-			Name = name;
-			Description = description;
 			ItemId = itemId;
 		}
 	}
@@ -50,15 +43,10 @@ namespace Soomla.Store {
 		}
 	}
 
-	public class VirtualCurrency : VirtualItem {
-		public VirtualCurrency (string name, string description, string itemId) : base (name, description, itemId) {
-		}
+	public class VirtualCurrency {
 	}
 
-	public class VirtualCurrencyPack : PurchasableVirtualItem {
-		public VirtualCurrencyPack (string name, string description, string itemId, PurchaseType purchaseType)
-			: base (name, description, itemId, purchaseType) {
-		}
+	public class VirtualCurrencyPack {
 	}
 
 	public class VirtualCategory {

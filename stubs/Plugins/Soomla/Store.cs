@@ -1,6 +1,6 @@
 // Stand-in for the Soomla store plugin (billing): the store, its events, the catalogue look-up and
 // the inventory. The store service is not rebuilt: nothing is paid, so a purchase gives nothing.
-// GiveItem is for the host and the tests alone.
+// GiveItem is for the tests alone.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -62,8 +62,6 @@ namespace Soomla.Store {
 			if (assets != null) {
 				foreach (VirtualGood good in assets.GetGoods ())
 					if (HasProductId (good, productId)) item = good;
-				foreach (VirtualCurrencyPack pack in assets.GetCurrencyPacks ())
-					if (HasProductId (pack, productId)) item = pack;
 			}
 			if (item == null)
 				throw new KeyNotFoundException ("Soomla: no purchasable item with product id " + productId);
@@ -79,8 +77,6 @@ namespace Soomla.Store {
 			if (assets == null) return false;
 			foreach (VirtualGood good in assets.GetGoods ())
 				if (good.ItemId == itemId) return true;
-			foreach (VirtualCurrencyPack pack in assets.GetCurrencyPacks ())
-				if (pack.ItemId == itemId) return true;
 			return false;
 		}
 	}
@@ -101,7 +97,7 @@ namespace Soomla.Store {
 			Debug.Log ("Soomla: purchase of " + itemId + " not paid, nothing given");
 		}
 
-		// For the host and the tests: adds to the item's balance, as a paid purchase would.
+		// For the tests alone: adds to the item's balance, as a paid purchase would.
 		public static void GiveItem (string itemId, int amount) {
 			balances[itemId] = GetItemBalance (itemId) + amount;
 		}
