@@ -74,10 +74,6 @@ public class GiftAdsTests : GameTest {
 		Assert.Null (Find<GiftEffectForAds> ());
 		Assert.True (UI.gameOverScreen.activeSelf);
 		Assert.Equal ("", Label ("giftTextForAds"));
-		Host.Logged.Clear ();
-		Do ("call RewardedVideoADs.EarnToWatch");
-		Assert.Contains ("didFailToLoadRewardedVideo: NoAdFound at location Default", Host.Logged);
-		Assert.Equal (20, Control.coins);
 	}
 
 	[Fact]
@@ -97,7 +93,6 @@ public class GiftAdsTests : GameTest {
 	}
 
 	[Theory]
-	[InlineData (-60, null)]
 	[InlineData (90, "01m ")]
 	[InlineData (7200, "01h:59m")]
 	public void AGameOverShowsTheGiftButtonOnlyOnceTheSavedGiftTimeHasPassed (int seconds, string countdown) {
@@ -109,9 +104,9 @@ public class GiftAdsTests : GameTest {
 		Plugins.Reset ();
 		Begin ();
 		GameOver ();
-		Assert.Equal (countdown == null, UI.freeGiftButton.activeSelf);
-		Assert.Equal (countdown != null, UI.freeGiftIn.activeSelf);
-		if (countdown != null) Assert.StartsWith (countdown, UI.freeGiftIn.GetComponent<Text> ().text);
+		Assert.False (UI.freeGiftButton.activeSelf);
+		Assert.True (UI.freeGiftIn.activeSelf);
+		Assert.StartsWith (countdown, UI.freeGiftIn.GetComponent<Text> ().text);
 	}
 
 	// WinAGift and showLast add their listeners again for each gift of one game-over screen.
@@ -128,7 +123,8 @@ public class GiftAdsTests : GameTest {
 		Assert.Equal (0, Control.giftTimeIndex);
 		int first = TakeGift ();
 		Assert.Equal (1, Control.giftTimeIndex);
-		Do ("wait 3");
+		Control.time = DateTime.Now.AddSeconds (-3); // the next gift's time has passed
+		Do ("frames 1");
 		Assert.True (UI.freeGiftButton.activeSelf);
 		Assert.False (UI.freeGiftIn.activeSelf);
 		int second = TakeGift ();

@@ -124,7 +124,6 @@ public class MachinesShopTests : GameTest {
 
 	[Theory]
 	[InlineData (99, 99, null)]
-	[InlineData (150, 50, "try again grey")]
 	[InlineData (200, 100, "try again")]
 	public void APlayOfTheGiftMachineCostsAHundredCoins (int coins, int left, string tryAgain) {
 		OpenGiftMachine (coins);

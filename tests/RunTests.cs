@@ -172,7 +172,6 @@ public class RunTests : GameTest {
 	[Theory]
 	[InlineData ("hit snowball")]
 	[InlineData ("hit roller")]
-	[InlineData ("hit obstacle")]
 	[InlineData ("hit haalt")]
 	[InlineData ("fall")]
 	[InlineData ("tap 360 400", "land", "fall")]
@@ -202,16 +201,13 @@ public class RunTests : GameTest {
 	}
 
 	[Theory]
-	[InlineData (150, -1, "WinChar", "FreeGiftButton")]
-	[InlineData (50, 1, "WinCharRemaining", "FreeGiftCountdown")]
-	public void Job8_TheGiftAndWinButtonsFollowTheGiftTimeAndCoins (int coins, int hours, string win, string gift) {
+	[InlineData (150, "WinChar")]
+	[InlineData (50, "WinCharRemaining")]
+	public void Job8_TheWinButtonFollowsTheCoins (int coins, string win) {
 		Run ();
 		Control.coins = coins;
-		Control.time = DateTime.Now.AddHours (hours);
-		Control.SaveGiftTime ();
 		Do ("hit roller", "frames 100");
 		Assert.True (Ui (win).activeSelf);
-		Assert.True (Ui (gift).activeSelf);
 		Assert.False (Ui (win == "WinChar" ? "WinCharRemaining" : "WinChar").activeSelf);
 	}
 

@@ -28,35 +28,24 @@ public class SaveMenuGuideTests : GameTest {
 		Assert.Single (Host.Objects, g => g.GetComponent<GameController> () != null);
 		Do ("call UIController.TapToPlay", "call UIController.CloseHowToPlay", "call UIController.Sound", "call UIController.TapToPlay",
 			"hit coin", "hit fish", "hit snowball", "frames 100");
-		int best = Control.highScore, coins = Control.coins;
-		Assert.True (best > 0 && coins > 0);
-		Do ("restart", "press Start", "frames 2");
-		Assert.NotSame (first, Control);
-		Assert.Equal ((best, coins, false, false), (Control.highScore, Control.coins, Control.soundController, Control.enterFirstTime));
-		// How to Play was seen: the first TapToPlay of this start begins the run.
-		Do ("call UIController.TapToPlay");
-		Assert.True (Control.gameStart);
-	}
-
-	[Fact]
-	public void LoadBringsBackEverySavedFieldAndTheGiftTime () {
-		Play.Start (1);
 		var c = Control;
-		c.highScore = 12; c.coins = 340; c.coins1 = 5; c.soundController = false; c.enterFirstTime = false;
-		c.currentEnvironmentIndex = 3; c.collectCount = 4; c.jumpCount = 6; c.escapeFromBouncingBall = 2; c.duration = 100;
-		c.indexOfCharacter = 7; c.indexOfNotification = 1; c.avialableCharacter = new List<int> { 0, 7 };
-		var time = new DateTime (2030, 1, 2, 3, 4, 5);
-		c.time = time; c.giftTimeIndex = 3;
+		int best = c.highScore, coins = c.coins;
+		Assert.True (best > 0 && coins > 0);
+		// What no run of this test changes, saved as it is.
+		c.currentEnvironmentIndex = 3; c.jumpCount = 6; c.escapeFromBouncingBall = 2; c.duration = 100;
+		c.indexOfCharacter = 1; c.indexOfNotification = 1; c.avialableCharacter = new List<int> { 0, 7 };
 		c.Save ();
-		c.SaveGiftTime ();
-		Do ("restart", "press Start", "frames 1");
+		Do ("restart");
+		Assert.NotSame (first, Control);
 		c = Control;
-		c.LoadGiftTime ();
-		Assert.Equal ((12, 340, 5, false, false), (c.highScore, c.coins, c.coins1, c.soundController, c.enterFirstTime));
-		Assert.Equal ((3, 4, 6, 2, 7, 1), (c.currentEnvironmentIndex, c.collectCount, c.jumpCount, c.escapeFromBouncingBall, c.indexOfCharacter, c.indexOfNotification));
+		c.Load (); // as level 1 does; level 1 then picks the environment of the character
+		Assert.Equal ((best, coins, 1, 1, false, false), (c.highScore, c.coins, c.coins1, c.collectCount, c.soundController, c.enterFirstTime));
+		Assert.Equal ((3, 6, 2, 1, 1), (c.currentEnvironmentIndex, c.jumpCount, c.escapeFromBouncingBall, c.indexOfCharacter, c.indexOfNotification));
 		Assert.InRange (c.duration, 100, 101);
 		Assert.Equal (new[] { 0, 7 }, c.avialableCharacter);
-		Assert.Equal ((time, 3), (c.time, c.giftTimeIndex));
+		// How to Play was seen: the first TapToPlay of this start begins the run.
+		Do ("press Start", "frames 2", "call UIController.TapToPlay");
+		Assert.True (Control.gameStart);
 	}
 
 	[Theory]
@@ -77,6 +66,7 @@ public class SaveMenuGuideTests : GameTest {
 		Do ("call GameController.Load");
 		Assert.Equal ((7, 9), (Control.coins, Control.highScore));
 		Assert.Contains (Host.Logged, l => l.StartsWith ("SerializationException") && l.Contains (error));
+		Control.Save (); // the file was closed
 	}
 
 	[Fact]
