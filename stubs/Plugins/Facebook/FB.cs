@@ -113,14 +113,10 @@ public static class FB {
 
 	// The picture is a blank placeholder image of the size asked, written beside the game's data.
 	static Dictionary<string, object> Picture (Dictionary<string, string> args) {
-		int width, height;
-		if (!args.ContainsKey ("width") || !int.TryParse (args["width"], out width)) width = 50;
-		if (!args.ContainsKey ("height") || !int.TryParse (args["height"], out height)) height = width;
+		// The game always asks for a width and a height.
+		int width = int.Parse (args["width"]), height = int.Parse (args["height"]);
 		string file = Path.Combine (Application.persistentDataPath, "facebook_picture_" + width + "x" + height + ".png");
-		if (!File.Exists (file)) {
-			Directory.CreateDirectory (Path.GetDirectoryName (file));
-			Application.WriteBlankPng (file, width, height);
-		}
+		if (!File.Exists (file)) Application.WriteBlankPng (file, width, height);
 		return new Dictionary<string, object> { { "data", new Dictionary<string, object> {
 			{ "url", new Uri (Path.GetFullPath (file)).AbsoluteUri }, { "is_silhouette", false } } } };
 	}
