@@ -63,7 +63,7 @@ public class EnvironmentController : MonoBehaviour
                 GameController.control.currentEnvironmentIndex = character.GetComponent<PinguController>().environmentIndex[0];
             }
             else
-            GameController.control.currentEnvironmentIndex = Random.Range(0, character.GetComponent<PinguController>().environmentIndex.Length);
+            GameController.control.currentEnvironmentIndex = character.GetComponent<PinguController>().environmentIndex[Random.Range(0, character.GetComponent<PinguController>().environmentIndex.Length)];
         }
         // Saved so a substituted environment index persists.
         GameController.control.Save();
@@ -213,6 +213,7 @@ public class EnvironmentController : MonoBehaviour
             if (backGrounds[i] == null)
             {
                 backGrounds.RemoveAt(i);
+                i--;
             }
             else backGrounds[i].GetComponent<BackGroundLooper>().move = true;
         }

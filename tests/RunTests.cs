@@ -89,6 +89,17 @@ public class RunTests : GameTest {
 	}
 
 	[Fact]
+	public void ASavedEnvironmentTheCharacterDoesNotAllowGivesWayToOneItDoes () {
+		Play.Start (0);
+		Control.allCharacters[0].GetComponent<PinguController> ().environmentIndex = new[] { 2, 3 };
+		Control.currentEnvironmentIndex = 0;
+		Control.Save ();
+		Do ("call Settings.StartGame", "frames 2");
+		Assert.Contains (Control.currentEnvironmentIndex, new[] { 2, 3 });
+		Assert.Equal ("background" + Control.currentEnvironmentIndex, Env.BG.GetComponent<SpriteRenderer> ().sprite.name);
+	}
+
+	[Fact]
 	public void EachMoveDownAddsOnePlatformNeverAFourthOfAKindAndShortensTheSpawnDelay () {
 		Play.Start (1);
 		var env = Env;
