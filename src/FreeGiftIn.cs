@@ -25,7 +25,7 @@ public class FreeGiftIn : MonoBehaviour {
             gameObject.SetActive(false);
         }
         // Under two minutes shows minutes and seconds; otherwise hours and minutes.
-        if (t.Minutes <= 1)
+        if (t.TotalMinutes < 2)
         {
             text.text = string.Format("{0:D2}m {1:D2}s",t.Minutes, t.Seconds);
         }

@@ -114,6 +114,7 @@ public class UIController : MonoBehaviour {
             if (GameController.control.time < System.DateTime.Now)
             {
                 freeGiftButton.SetActive(true);
+                freeGiftIn.SetActive(false);
             }
             else
             {

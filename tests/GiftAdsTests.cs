@@ -95,6 +95,7 @@ public class GiftAdsTests : GameTest {
 	[Theory]
 	[InlineData (90, "01m ")]
 	[InlineData (7200, "01h:59m")]
+	[InlineData (3 * 3600 + 90, "03h:01m")]
 	public void AGameOverShowsTheGiftButtonOnlyOnceTheSavedGiftTimeHasPassed (int seconds, string countdown) {
 		Begin ();
 		Control.time = DateTime.Now.AddSeconds (seconds);
