@@ -182,7 +182,7 @@ public static class Assets {
 		lb.ButtonYGap = 10;
 		lb.ChallengeDisplayTime = 3;
 		lb.TournamentStep = 100;
-		lb.limit = 1;
+		lb.limit = 100; // as many as the scores query asks for
 		return c;
 	}
 }

@@ -303,9 +303,10 @@ public class LeaderBoard : MonoBehaviour
         playerRank = 0;
 
         var scoresList = Util.DeserializeScores(result.Text);
-        for (int k = 0; k < limit; k ++)
+        // At most limit players are listed, each once.
+        for (int k = 0; k < limit && k < scoresList.Count; k ++)
         {
-            foreach (object score in scoresList)
+            object score = scoresList[k];
             {
                 var entry = (Dictionary<string, object>)score;
                 var user = (Dictionary<string, object>)entry["user"];
