@@ -38,10 +38,10 @@ public class PauseGame : MonoBehaviour {
     {
         if (counter)
         {
-            // Unscaled time is needed because timeScale is 0 while paused; Abs turns an overshoot
-            // like -0.02 back to 0.02.
+            // Unscaled time is needed because timeScale is 0 while paused; Max holds an overshoot
+            // like -0.02 at 0.
             timer -= Time.unscaledDeltaTime;
-            timer = Mathf.Abs(timer);
+            timer = Mathf.Max(timer, 0f);
             // The 0.01 threshold ends the countdown; the timer then resets to 2 for the next
             // pause.
             if (timer <= 0.01f)
@@ -53,7 +53,8 @@ public class PauseGame : MonoBehaviour {
                 GetComponent<Image>().color = new Color(1, 1, 1, 1);
             }
         }
-        if(Input.GetKeyDown(KeyCode.Escape))
+        // Like the button, the key does nothing during the countdown.
+        if(Input.GetKeyDown(KeyCode.Escape) && !counter)
         {
             Play();
         }

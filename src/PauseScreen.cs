@@ -23,9 +23,9 @@ public class PauseScreen : MonoBehaviour {
 	void Update () {
         if (counter)
         {
-            // Unscaled time keeps the countdown moving while timeScale is 0.
+            // Unscaled time keeps the countdown moving while timeScale is 0; an overshoot is held at 0.
             timer -= Time.unscaledDeltaTime;
-            timer = Mathf.Abs(timer);
+            timer = Mathf.Max(timer, 0f);
             if (timer <= 0.01f)
             {
                 timer = 2f;

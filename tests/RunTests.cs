@@ -227,11 +227,12 @@ public class RunTests : GameTest {
 		Run ();
 		Do ("call PauseGame.Play", "frames 30");
 		Assert.Equal (0f, Time.timeScale);
-		Do ("call PauseGame.Play", "frames 60");
+		Do ("call PauseGame.Play", "frames 60", "key Escape");
 		Assert.Equal (0f, Time.timeScale);
 		Assert.True (Find<PauseGame> ().counter);
 		Do ("frames 70");
 		Assert.Equal (1f, Time.timeScale);
+		Assert.Same (Find<PauseGame> ().pause, Find<PauseGame> ().GetComponent<UnityEngine.UI.Image> ().sprite);
 		Do ("call PauseScreen.Resume", "frames 60");
 		Assert.True (Find<PauseScreen> ().counter);
 		Assert.Equal (1f, Time.timeScale);
