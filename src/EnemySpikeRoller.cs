@@ -22,8 +22,8 @@ public class EnemySpikeRoller : MonoBehaviour
 	}
 	void FixedUpdate()
 	{
-		// The speed is topped up whenever the x velocity falls below the set speed.
-		if(rigidbody2D.velocity.x < Mathf.Abs(force.x))
+		// The speed is topped up whenever the speed along the roller's way falls below the set speed.
+		if(Mathf.Sign(force.x) * rigidbody2D.velocity.x < Mathf.Abs(force.x))
 		{
 			rigidbody2D.velocity = force;
 		}

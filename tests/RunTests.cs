@@ -276,5 +276,12 @@ public class RunTests : GameTest {
 		s.transform.position = (x > 0 ? step.leftLimit : step.rightLimit).transform.position; // walked across
 		Play.Frames (1);
 		Assert.Equal (0f, s.transform.rotation.eulerAngles.y, 1);
+		// A roller on the right keeps the speed its platform leaves it, as one on the left does.
+		var r = (GameObject)UnityEngine.Object.Instantiate (Assets.Prefabs["roller"], new Vector3 (2, 5, 0), Quaternion.identity);
+		Play.Frames (1);
+		Assert.Equal (new Vector2 (-1, -9.81f), r.rigidbody2D.velocity);
+		r.rigidbody2D.velocity = new Vector2 (-1, 0);
+		Play.Frames (1);
+		Assert.Equal (new Vector2 (-1, 0), r.rigidbody2D.velocity);
 	}
 }

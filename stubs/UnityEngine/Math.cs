@@ -119,6 +119,7 @@ namespace UnityEngine
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float Max(float a, float b) => a > b ? a : b;
+		public static float Sign(float f) => f >= 0 ? 1 : -1;
 	}
 
 	public struct Color
