@@ -95,7 +95,8 @@ public class SlotMachine : MonoBehaviour {
                                 if (go.GetComponent<MeshRenderer>().material.mainTexture == characterLogos[i])
                                 {
                                     // The logo index is also used as the index into allCharacters,
-                                    // so both arrays must be in the same order.
+                                    // so both arrays must be in the same order. The last spin's prize goes first.
+                                    Destroy(currentChar);
                                     currentChar = Instantiate(GameController.control.allCharacters[i], new Vector3(0.02f, 2.5f, 0), Quaternion.identity) as GameObject;
                                     currentChar.transform.localScale = new Vector3(currentChar.transform.localScale.x * 2, currentChar.transform.localScale.y * 2, 1);
                                     // Removes the controller so the prize character is shown

@@ -157,13 +157,19 @@ public class MachinesShopTests : GameTest {
 		Do ("call GiftMachine.BackToMain", "frames 1");
 		Assert.Equal (1, Application.loadedLevel);
 		Assert.Equal (20, Control.coins);
-		Control.coins = 100;
+		Control.coins = 200;
 		Control.avialableCharacter = Enumerable.Range (0, 44).ToList ();
 		Control.indexOfCharacter = 3;
 		var sm = Find<SlotMachine> ();
 		Do ("call SlotMachine.Spin");
 		for (int i = 0; i < 3000 && !sm.button.activeSelf; i++) Play.Frames (1);
 		Assert.True (sm.button.activeSelf);
+		// A second spin's prize takes the place of the first.
+		var body = sm.planes[0].GetComponent<Rigidbody2D> ();
+		Do ("call SlotMachine.Spin");
+		for (int i = 0; i < 3000 && body.velocity.y != 0; i++) Play.Frames (1);
+		Play.Frames (1);
+		Assert.Single (Host.Objects, g => g.tag == "Pingu" && g.transform.position.Equals (new Vector3 (0.02f, 2.5f, 0)));
 		Assert.Equal (44, Control.avialableCharacter.Count);
 		Assert.Equal (3, Control.indexOfCharacter);
 		Do ("call SlotMachine.GoToMainScene", "frames 1", "press Start", "frames 2");
