@@ -50,8 +50,8 @@ public class FreeGift : MonoBehaviour {
     public void showLast()
     {
         button.gameObject.SetActive(true);
-        // Each call adds another listener to the same button, so repeated calls make Play run more
-        // than once per click.
+        // The last gift's listener goes, so a click plays this gift alone.
+        button.GetComponent<Button>().onClick.RemoveAllListeners();
         button.GetComponent<Button>().onClick.AddListener(() => 
                                                                 {
             Play();

@@ -12,7 +12,7 @@ public class UIController : MonoBehaviour {
     GameObject gift, machine;
     public float duration1 = 1.5f;
     float duration;
-    bool set, set1;
+    bool set, set1, giftListeners;
     void Start()
     {
         GameController.control.enemySpeed = 0;
@@ -251,16 +251,20 @@ public class UIController : MonoBehaviour {
         backFromFreeGiftButton.SetActive(true);
         gift = Instantiate(freeGift, freeGift.transform.position, Quaternion.identity) as GameObject;
         gift.GetComponent<FreeGift>().gameScreen = gameOverScreen;
-        // Listeners are added on every call and never removed, so each new gift adds another call
-        // to StartGift.
-        additionalGift.GetComponent<Button>().onClick.AddListener(() =>
-           {
-               gift.GetComponent<FreeGift>().StartGift();
-           });
-        takeAGift.GetComponent<Button>().onClick.AddListener(() =>
-           {
-               gift.GetComponent<FreeGift>().StartGift();
-           });
+        // The listeners read the gift field when clicked, so the first gift adds them for every
+        // later one.
+        if (!giftListeners)
+        {
+            giftListeners = true;
+            additionalGift.GetComponent<Button>().onClick.AddListener(() =>
+               {
+                   gift.GetComponent<FreeGift>().StartGift();
+               });
+            takeAGift.GetComponent<Button>().onClick.AddListener(() =>
+               {
+                   gift.GetComponent<FreeGift>().StartGift();
+               });
+        }
         gift.GetComponent<FreeGift>().takeAGift = takeAGift;
         gift.GetComponent<FreeGift>().freeGift = true;
         gift.GetComponent<FreeGift>().uIWhile = uWhileGameObject;

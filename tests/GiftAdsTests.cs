@@ -110,7 +110,7 @@ public class GiftAdsTests : GameTest {
 		Assert.StartsWith (countdown, UI.freeGiftIn.GetComponent<Text> ().text);
 	}
 
-	// WinAGift and showLast add their listeners again for each gift of one game-over screen.
+	// Two gifts of one game-over screen: each click reaches the gift that is open.
 	[Fact]
 	public void TheBackButtonKeepsAnUntakenGiftAndASecondGiftPaysOnce () {
 		Begin ();

@@ -12,6 +12,8 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) => listeners.Add(call);
+		// Unity keeps the listeners set in the editor; the host adds its scene's as these, so this clears them too.
+		public void RemoveAllListeners() => listeners.Clear();
 		public void Invoke()
 		{
 			foreach (UnityAction a in listeners.ToArray()) a();
