@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Warning marker: after about 2.5 seconds it spawns a rock above its parent and removes itself.
+/// Warning marker: after duration seconds it spawns a rock above its parent and removes itself.
 /// </summary>
 public class Guide : MonoBehaviour {
     public float duration;
@@ -32,8 +32,8 @@ public class Guide : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Timer runs on the frame clock, so the delay ends on the first frame past 2.5 seconds.
-        if (time <= 2.5f)
+        // Timer runs on the frame clock, so the delay ends on the first frame past duration.
+        if (time <= duration)
         {
             time += Time.deltaTime;
             
