@@ -85,7 +85,7 @@ public class GameController : MonoBehaviour {
 	public void Save(){
 		BinaryFormatter bf = new BinaryFormatter ();
 	
-		FileStream file = File.Create (Application.persistentDataPath + "/StickyBirdsPlayerData.dat");
+		using FileStream file = File.Create (Application.persistentDataPath + "/StickyBirdsPlayerData.dat");
 		PlayerData data = new PlayerData ();
 		// data is freshly constructed, so its highScore starts at 0 and this copies highScore
 		// whenever it is positive. The comparison never keeps an older, larger saved value.
@@ -142,7 +142,7 @@ public class GameController : MonoBehaviour {
 		
 		// File.Create overwrites the previous gift timer file, so only the latest time and index
 		// are kept.
-		FileStream file = File.Create (Application.persistentDataPath + "/GiftTime.dat");
+		using FileStream file = File.Create (Application.persistentDataPath + "/GiftTime.dat");
 		GiftTime data = new GiftTime ();
 		data.time = time;
 		data.index = giftTimeIndex;
