@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 11 (free gift) and 12 (ads), then the rules they rest on.
+// The free gift and the ads, then the rules they rest on.
 public class GiftAdsTests : GameTest {
 	const string Interstitial = "Chartboost: interstitial shown at Default";
 

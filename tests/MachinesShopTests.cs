@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 13 (gift machine), 14 (slot machine) and 15 (shop), then the rules they rest on.
+// The gift machine, the slot machine and the shop, then the rules they rest on.
 public class MachinesShopTests : GameTest {
 	static UIController UI { get { return Find<UIController> (); } }
 	static GiftMachine Gift { get { return Find<GiftMachine> (); } }

@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5-10: a run, the world, pickups, game over, pause, after a run.
+// A run, the world, pickups, game over, pause, after a run.
 public class RunTests : GameTest {
 	static PlayerController P { get { return Find<PlayerController> (); } }
 	static EnvironmentController Env { get { return Find<EnvironmentController> (); } }
@@ -20,7 +20,7 @@ public class RunTests : GameTest {
 	static void BothLand () { Do ("tap 360 400", "frames 10", "tap 360 400", "land"); }
 
 	[Fact]
-	public void Job5_TiltWalksTheLeaderATapJumpsAndBothLandingHigherMovesTheWorld () {
+	public void TiltWalksTheLeaderATapJumpsAndBothLandingHigherMovesTheWorld () {
 		Run ();
 		GameObject a = P.char1, b = P.char2;
 		Assert.Equal ("cute penguin(Clone)", a.name);
@@ -69,7 +69,7 @@ public class RunTests : GameTest {
 	}
 
 	[Fact]
-	public void Job6_EightPlatformsOfTheEnvironmentAndWhatTheySpawn () {
+	public void EightPlatformsOfTheEnvironmentAndWhatTheySpawn () {
 		Play.Start (1);
 		var env = Env;
 		Assert.Equal (8, env.iceBergs.Count);
@@ -163,7 +163,7 @@ public class RunTests : GameTest {
 	}
 
 	[Fact]
-	public void Job7_PickupsAddCoinsPointsAndGodModeWithTheHelmet () {
+	public void PickupsAddCoinsPointsAndGodModeWithTheHelmet () {
 		Run ();
 		Do ("hit coin");
 		Assert.Equal (1, Control.coins);
@@ -186,14 +186,14 @@ public class RunTests : GameTest {
 	[InlineData ("hit haalt")]
 	[InlineData ("fall")]
 	[InlineData ("tap 360 400", "land", "fall")]
-	public void Job8_EachHazardEndsTheRun (params string[] lines) {
+	public void EachHazardEndsTheRun (params string[] lines) {
 		Run ();
 		Do (lines);
 		Assert.True (Control.gameOver);
 	}
 
 	[Fact]
-	public void Job8_EscapesCountAndTheScreenShowsAfterOneAndAHalfSeconds () {
+	public void EscapesCountAndTheScreenShowsAfterOneAndAHalfSeconds () {
 		Run ();
 		Do ("pass snowball");
 		Assert.Equal (1, Control.escapeFromBouncingBall);
@@ -214,7 +214,7 @@ public class RunTests : GameTest {
 	[Theory]
 	[InlineData (150, "WinChar")]
 	[InlineData (50, "WinCharRemaining")]
-	public void Job8_TheWinButtonFollowsTheCoins (int coins, string win) {
+	public void TheWinButtonFollowsTheCoins (int coins, string win) {
 		Run ();
 		Control.coins = coins;
 		Do ("hit roller", "frames 100");
@@ -223,7 +223,7 @@ public class RunTests : GameTest {
 	}
 
 	[Fact]
-	public void Job9_PauseStopsTimeAndASecondPressCountsDown () {
+	public void PauseStopsTimeAndASecondPressCountsDown () {
 		Run ();
 		Do ("call PauseGame.Play", "frames 30");
 		Assert.Equal (0f, Time.timeScale);
@@ -243,7 +243,7 @@ public class RunTests : GameTest {
 	}
 
 	[Fact]
-	public void Job10_RetryRateAndShare () {
+	public void RetryRateAndShare () {
 		Run ();
 		BothLand ();
 		Do ("hit roller", "frames 100", "call GameOverScreen.Rate", "call GameOverScreen.ShareAndroid");
@@ -258,7 +258,7 @@ public class RunTests : GameTest {
 	}
 
 	[Fact]
-	public void Job6_ForestRollersAndSpidersASpiderTurnsAtEachLimitAndWalksItsWay () {
+	public void ForestRollersAndSpidersASpiderTurnsAtEachLimitAndWalksItsWay () {
 		Play.Start (0);
 		Control.avialableCharacter = new List<int> { 0, 29 }; // the tiger, of the forest, selected
 		Control.indexOfCharacter = 1;

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1-4: saving, the settings, the menu, the first-time guide.
+// Saving, the settings, the menu, the first-time guide.
 public class SaveMenuGuideTests : GameTest {
 	static void Menu () {
 		Play.Start (0);

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Xunit;
 
-// Jobs 16 (Google Play Games) and 17 (the Facebook friends board).
+// Google Play Games and the Facebook friends board.
 public class SocialTests : GameTest {
 	const string Board = "LEADERBOARD_ID";
 	static PlayGamesPlatform Gpg { get { return PlayGamesPlatform.Instance; } }
