@@ -37,8 +37,8 @@ public class SelectedCharacter : MonoBehaviour
 	private int counter;
 	private bool chooseSide;
 	private int multi;
-	private int counter1;
-	private int count1;
+	private int slotFromFirst;
+	private int slotsToLast;
 
 
 	public void PlaySound()
@@ -57,13 +57,13 @@ public class SelectedCharacter : MonoBehaviour
 	{
 		if (tex.text.Length > 8) 
 		{
-			RectTransform rtB01 = button.GetComponent<RectTransform> ();
-			rtB01.sizeDelta = new Vector2 (tex.text.Length *210 / 8, rtB01.rect.height);
+			RectTransform buttonRect = button.GetComponent<RectTransform> ();
+			buttonRect.sizeDelta = new Vector2 (tex.text.Length *210 / 8, buttonRect.rect.height);
 		} 
 		else 
 		{
-			RectTransform rtB01 = button.GetComponent<RectTransform> ();
-			rtB01.sizeDelta = new Vector2 (210, rtB01.rect.height);
+			RectTransform buttonRect = button.GetComponent<RectTransform> ();
+			buttonRect.sizeDelta = new Vector2 (210, buttonRect.rect.height);
 		}
 	}
 
@@ -75,9 +75,9 @@ public class SelectedCharacter : MonoBehaviour
 	private void GetCurrencyInfo(Text text,string asset)
 	{
 
-		PurchasableVirtualItem purchasableItem01 = StoreInfo.GetPurchasableItemWithProductId (asset);
-		MarketItem market01 = ((PurchaseWithMarket)purchasableItem01.PurchaseType).MarketItem;
-		text.text = market01.MarketPriceAndCurrency;
+		PurchasableVirtualItem purchasableItem = StoreInfo.GetPurchasableItemWithProductId (asset);
+		MarketItem marketItem = ((PurchaseWithMarket)purchasableItem.PurchaseType).MarketItem;
+		text.text = marketItem.MarketPriceAndCurrency;
 		BuyButtonResizer (button, text);
 	}
 
@@ -97,9 +97,9 @@ public class SelectedCharacter : MonoBehaviour
 
 			foreach (GameObject go in GameController.control.allCharacters) 
 			{
-				foreach (int control in go.GetComponent <PinguController> ().environmentIndex) 
+				foreach (int environment in go.GetComponent <PinguController> ().environmentIndex) 
 				{
-					if (control == GameController.control.currentEnvironmentIndex ) 
+					if (environment == GameController.control.currentEnvironmentIndex ) 
 					{
 						// A character listed twice for the same scene is added once per match.
 						currentChar = Instantiate (go, lastPos, Quaternion.identity) as GameObject;
@@ -113,8 +113,8 @@ public class SelectedCharacter : MonoBehaviour
 						lastPos = new Vector3 (lastPos.x + 1.5f, lastPos.y, 0f);
 						// Strips the 7-character "(Clone)" suffix that Instantiate appends, so the
 						// name matches the prefab name.
-						string name1 = currentChar.name.Substring (0, currentChar.name.Length - 7);
-						FindIndex1 (name1, currentChar);
+						string characterName = currentChar.name.Substring (0, currentChar.name.Length - 7);
+						FindIndexAndMarkLocked (characterName, currentChar);
 					}
 				}
 			}
@@ -140,7 +140,7 @@ public class SelectedCharacter : MonoBehaviour
 	/// Maps an index in allCharacters to its store product id; the order must match allCharacters.
 	/// Any index outside 0..43 gives null.
 	/// </summary>
-	string GetCharacterIndex(int index)
+	string GetProductId(int index)
 	{
 
 		if (index == 0) 
@@ -335,8 +335,8 @@ public class SelectedCharacter : MonoBehaviour
 			fp = Input.mousePosition ;
 			fpl = Input.mousePosition ;
 			lp = Input.mousePosition ;
-			counter1 = 0;
-			count1 = chars.Count - 1;
+			slotFromFirst = 0;
+			slotsToLast = chars.Count - 1;
 
 		}
 		else if(Input.GetMouseButton(0))
@@ -383,7 +383,7 @@ public class SelectedCharacter : MonoBehaviour
 			{
 				// Otherwise the row snaps to the 1.5-unit grid. multi is the slot nearest the
 				// first character, and each following character is given the next slot in order.
-				multi = ReturnFloat (chars [0].transform.position.x );
+				multi = NearestSlot (chars [0].transform.position.x );
 				foreach(GameObject go in chars)
 				{
 					go.GetComponent <Scroller>().currentPos = go.transform.position;
@@ -407,13 +407,13 @@ public class SelectedCharacter : MonoBehaviour
 							// at or left of -1, so only the second branch can match here.
 							if(chars[0].transform.position.x >= 0)
 							{
-								go.GetComponent<Scroller>().targetPos = new Vector3(counter1 * 1.5f,0,0);
-								counter1++;
+								go.GetComponent<Scroller>().targetPos = new Vector3(slotFromFirst * 1.5f,0,0);
+								slotFromFirst++;
 							}
 							else if(chars[chars.Count -1].transform.position.x <= 0)
 							{
-								go.GetComponent<Scroller>().targetPos = new Vector3(-count1 * 1.5f,0,0);
-								count1 --;
+								go.GetComponent<Scroller>().targetPos = new Vector3(-slotsToLast * 1.5f,0,0);
+								slotsToLast --;
 							}		
 						}
 					}
@@ -421,13 +421,13 @@ public class SelectedCharacter : MonoBehaviour
 					{
 						if(chars[0].transform.position.x >= 0)
 						{
-							go.GetComponent<Scroller>().targetPos = new Vector3(counter1 * 1.5f,0,0);
-							counter1++;
+							go.GetComponent<Scroller>().targetPos = new Vector3(slotFromFirst * 1.5f,0,0);
+							slotFromFirst++;
 						}
 						else if(chars[chars.Count -1].transform.position.x <= 0)
 						{
-							go.GetComponent<Scroller>().targetPos = new Vector3(-count1 * 1.5f,0,0);
-							count1 --;
+							go.GetComponent<Scroller>().targetPos = new Vector3(-slotsToLast * 1.5f,0,0);
+							slotsToLast --;
 						}
 					}
 					go.GetComponent <Scroller>().startScroll = true;
@@ -445,7 +445,7 @@ public class SelectedCharacter : MonoBehaviour
 	/// side in chooseSide. For example, f = -2.0 gives 2.0 → 0.5 after one step, so the result is
 	/// -1.
 	/// </summary>
-	private int ReturnFloat(float f)
+	private int NearestSlot(float f)
 	{
 		int count = 0;
 		if(f < 0)
@@ -505,9 +505,9 @@ public class SelectedCharacter : MonoBehaviour
 		
 		foreach (GameObject go in GameController.control.allCharacters) 
 		{
-			foreach (int control in go.GetComponent <PinguController> ().environmentIndex) 
+			foreach (int environment in go.GetComponent <PinguController> ().environmentIndex) 
 			{
-				if (control == GameController.control.currentEnvironmentIndex ) 
+				if (environment == GameController.control.currentEnvironmentIndex ) 
 				{
 					currentChar = Instantiate (go, lastPos, Quaternion.identity) as GameObject;
 					Destroy (currentChar.GetComponent <PinguController> ());
@@ -516,8 +516,8 @@ public class SelectedCharacter : MonoBehaviour
 					currentChar.rigidbody2D.isKinematic = true;
 					chars.Add (currentChar);
 					lastPos = new Vector3 (lastPos.x + 1.5f, lastPos.y, 0f);
-					string name1 = currentChar.name.Substring (0, currentChar.name.Length - 7);
-					FindIndex1 (name1, currentChar);
+					string characterName = currentChar.name.Substring (0, currentChar.name.Length - 7);
+					FindIndexAndMarkLocked (characterName, currentChar);
 				}
 			}
 		}
@@ -552,9 +552,9 @@ public class SelectedCharacter : MonoBehaviour
 		
 		foreach (GameObject go in GameController.control.allCharacters) 
 		{
-			foreach (int control in go.GetComponent <PinguController> ().environmentIndex) 
+			foreach (int environment in go.GetComponent <PinguController> ().environmentIndex) 
 			{
-				if (control == GameController.control.currentEnvironmentIndex ) 
+				if (environment == GameController.control.currentEnvironmentIndex ) 
 				{
 					currentChar = Instantiate (go, lastPos, Quaternion.identity) as GameObject;
 					Destroy (currentChar.GetComponent <PinguController> ());
@@ -563,8 +563,8 @@ public class SelectedCharacter : MonoBehaviour
 					currentChar.rigidbody2D.isKinematic = true;
 					chars.Add (currentChar);
 					lastPos = new Vector3 (lastPos.x + 1.5f, lastPos.y, 0f);
-					string name1 = currentChar.name.Substring (0, currentChar.name.Length - 7);
-					FindIndex1 (name1, currentChar);
+					string characterName = currentChar.name.Substring (0, currentChar.name.Length - 7);
+					FindIndexAndMarkLocked (characterName, currentChar);
 				}
 			}
 		}
@@ -596,15 +596,15 @@ public class SelectedCharacter : MonoBehaviour
 		{
 			other.gameObject.transform.position= new Vector3 (other.gameObject.transform.position.x,other.gameObject.transform.position.y,other.gameObject.transform.position.z);
 			other.gameObject.transform.localScale = new Vector3(other.gameObject.transform.localScale.x * 2.5f,other.gameObject.transform.localScale.y * 2.5f,1f);
-			string name1 = other.gameObject.name.Substring (0, other.gameObject.name.Length - 7);
+			string characterName = other.gameObject.name.Substring (0, other.gameObject.name.Length - 7);
 			SpriteRenderer[] spGo = other.gameObject.GetComponentsInChildren<SpriteRenderer> ();
 			PlaySound ();
 			foreach (SpriteRenderer sp in spGo) 
 			{
 				sp.sortingLayerID = 2;
 			}
-			tet.text = name1;
-			FindIndex (name1);
+			tet.text = characterName;
+			FindIndex (characterName);
 			localIndex = FindLocalIndex (other.gameObject);
 		}
 
@@ -642,11 +642,11 @@ public class SelectedCharacter : MonoBehaviour
 	/// Sets index for the named character and gives it the locked material when its index is not in
 	/// the owned list.
 	/// </summary>
-	private void FindIndex1 (string name ,GameObject character)
+	private void FindIndexAndMarkLocked (string name ,GameObject character)
 	{
 		
 		for (int i = 0; i < GameController.control.allCharacters.Length; i++) {
-			if (name == GameController.control.allCharacters [i].name.ToString ()) {
+			if (name == GameController.control.allCharacters [i].name) {
 				index = i;
 					for (int j = 0; j < GameController.control.avialableCharacter.Count; j++) {
 						if (GameController.control.avialableCharacter [j] == i) {
@@ -670,7 +670,7 @@ public class SelectedCharacter : MonoBehaviour
 
 		for (int i = 0; i < GameController.control.allCharacters.Length; i++) 
 		{
-			if (name == GameController.control.allCharacters [i].name.ToString ()) 
+			if (name == GameController.control.allCharacters [i].name) 
 			{
 				index = i;
 				for(int j = 0 ; j < GameController.control.avialableCharacter.Count ;j++)
@@ -689,7 +689,7 @@ public class SelectedCharacter : MonoBehaviour
 				}
 				if (GameController.control.avialableForBuy) 
 				{
-					GetCurrencyInfo (text, GetCharacterIndex (i));
+					GetCurrencyInfo (text, GetProductId (i));
 				}
 				// A non-empty label other than Play means a price was just filled in.
 				if (text.text != "Play" && text.text != string.Empty) 
