@@ -49,9 +49,9 @@ public class EnvironmentController : MonoBehaviour
         GameController.control.Load ();
         included = false;
         // The saved environment is kept only if the character's environmentIndex list contains it.
-        foreach (int controllerIndex in character.GetComponent<PinguController>().environmentIndex)
+        foreach (int index in character.GetComponent<PinguController>().environmentIndex)
         {
-            if (controllerIndex == GameController.control.currentEnvironmentIndex)
+            if (index == GameController.control.currentEnvironmentIndex)
             {
                 included = true;
             } 
@@ -230,7 +230,7 @@ public class EnvironmentController : MonoBehaviour
         // redrawn.
         if (rowCount >= 3)
         {
-            rand = StepCounter(rand);
+            rand = RedrawStep(rand);
             rowCount = 0;
         }
         currentStep = Instantiate(steps[rand], stepPos, steps[rand].transform.rotation) as GameObject;
@@ -254,7 +254,7 @@ public class EnvironmentController : MonoBehaviour
     /// <summary>
     /// Redraws until the index differs from rowIndex. With only one entry in steps this never ends.
     /// </summary>
-    int StepCounter(int step)
+    int RedrawStep(int step)
     {
         print("changed :"+ step);
         for (int i = 1, count = 0; count < i; count++)

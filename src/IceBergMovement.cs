@@ -23,14 +23,14 @@ public class IceBergMovement : MonoBehaviour
 
     private Camera camera;
     private bool generated;
-    private Vector3 p;
-    private Vector3 p1;
+    private Vector3 leftEdge;
+    private Vector3 rightEdge;
 
 	// Use this for initialization
 	void Start () {
         camera = GameObject.Find("Main Camera").GetComponent<Camera>();
-        p = camera.ScreenToWorldPoint(new Vector3(0, Screen.width, 1));
-        p1 = camera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.width, 1));
+        leftEdge = camera.ScreenToWorldPoint(new Vector3(0, Screen.width, 1));
+        rightEdge = camera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.width, 1));
 		control = GameObject.Find ("EnvironmentController").GetComponent<EnvironmentController> ();
         // randtime is 50 to 79 because the int Range excludes its top, so the first guide waits
         // 5.0 to 7.9 seconds.
@@ -39,8 +39,8 @@ public class IceBergMovement : MonoBehaviour
 
 	}
     /// <summary>
-    /// Picks the guide's x. With right set it is -0.8 or just inside the p1 edge; with left it is
-    /// 0.8 or just inside the p edge; otherwise one of the two edges. Each choice is 50/50.
+    /// Picks the guide's x. With right set it is -0.8 or just inside the right edge; with left it is
+    /// 0.8 or just inside the left edge; otherwise one of the two edges. Each choice is 50/50.
     /// </summary>
     void ChooseSide()
     {
@@ -53,7 +53,7 @@ public class IceBergMovement : MonoBehaviour
             }
             else
             {
-                snowRespawnPos = p1.x - 0.1f;
+                snowRespawnPos = rightEdge.x - 0.1f;
             }
         }
         else if (left)
@@ -64,18 +64,18 @@ public class IceBergMovement : MonoBehaviour
             }
             else
             {
-                snowRespawnPos = p.x + 0.5f;
+                snowRespawnPos = leftEdge.x + 0.5f;
             }
         }
         else
         {
             if (Random.Range(0, 2) == 1)
             {
-                snowRespawnPos = p1.x - 0.1f;
+                snowRespawnPos = rightEdge.x - 0.1f;
             }
             else
             {
-                snowRespawnPos = p.x + 0.5f;
+                snowRespawnPos = leftEdge.x + 0.5f;
             }
         }
     }

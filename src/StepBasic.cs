@@ -26,7 +26,7 @@ public class StepBasic : MonoBehaviour {
 	
 	private float posY, posX, posZ;
 	
-	private	int far, near= 15, rand, rand1;
+	private	int far, near= 15, rand, birdChance;
 	
 	private Vector3 urbanPos, posFirst;
 
@@ -108,8 +108,8 @@ public class StepBasic : MonoBehaviour {
 					CoinsGenerator(coins);
 				}
 			
-				rand1= Random.Range(0, 5);
-				if (rand1 == 1 && bird != null){
+				birdChance= Random.Range(0, 5);
+				if (birdChance == 1 && bird != null){
 					StartCoroutine(Wait());
 				}
 			}

@@ -12,12 +12,12 @@ public class UIController : MonoBehaviour {
     GameObject gift, machine;
     public float duration1 = 1.5f;
     float duration;
-    bool set, set1, giftListeners;
+    bool set, delayPassed, giftListeners;
     void Start()
     {
         GameController.control.enemySpeed = 0;
         set = true;
-        set1 = false;
+        delayPassed = false;
         GameController.control.Load();
         Application.runInBackground = false;
         GameController.control.gameStart = false;
@@ -74,7 +74,7 @@ public class UIController : MonoBehaviour {
     
 	void Update () {
         // Waits duration1 seconds after game over before the screen is allowed to show.
-        if (GameController.control.gameOver && !gameOverScreen.activeSelf && set && !set1)
+        if (GameController.control.gameOver && !gameOverScreen.activeSelf && set && !delayPassed)
         {
             if (timer < duration1)
             {
@@ -84,7 +84,7 @@ public class UIController : MonoBehaviour {
             {
                 timer = 0;
                 set = false;
-                set1 = true;
+                delayPassed = true;
             }
         }
         GameController.control.duration += Time.deltaTime;
