@@ -58,12 +58,11 @@ public class BackGroundLooper : MonoBehaviour {
 		if (currentspeed <= 1) {
             GameController.control.movingDown = true;
             currentspeed+=speedController;
-			float posZ = Mathf.Lerp (posY, posY-selectedDistance, currentspeed);
-            gameObject.transform.position = new Vector3(gameObject.transform.position.x, posZ, gameObject.transform.position.z);
+			float y = Mathf.Lerp (posY, posY-selectedDistance, currentspeed);
+            gameObject.transform.position = new Vector3(gameObject.transform.position.x, y, gameObject.transform.position.z);
 		} else {
             GameController.control.movingDown = false;
             currentspeed = 0;
-			float posZ = 0;
 			move = false;
 			posY = gameObject.transform.position.y;
 		}

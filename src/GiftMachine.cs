@@ -79,8 +79,8 @@ public class GiftMachine : MonoBehaviour
         Destroy(currentChar.GetComponent<PinguController>());
         // Kinematic so the displayed prize does not fall under physics.
         currentChar.GetComponent<Rigidbody2D>().isKinematic = true;
-        SpriteRenderer[] srones = currentChar.GetComponentsInChildren<SpriteRenderer>();
-        foreach (SpriteRenderer sp in srones)
+        SpriteRenderer[] sprites = currentChar.GetComponentsInChildren<SpriteRenderer>();
+        foreach (SpriteRenderer sp in sprites)
         {
             // Raises every child sprite above the capsule sprites (sorting orders 4 and 5) so the
             // whole character shows.

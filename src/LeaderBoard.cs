@@ -513,11 +513,11 @@ public class LeaderBoard : MonoBehaviour
             int k = 0;
             foreach (object obj in scores)
             {
-                Dictionary<string, object> obj1 = (Dictionary<string, object>)obj;
-                Dictionary<string, object> user = (Dictionary<string, object>)obj1["user"];
+                Dictionary<string, object> entry = (Dictionary<string, object>)obj;
+                Dictionary<string, object> user = (Dictionary<string, object>)entry["user"];
 
                 string name = ((string)user["name"]).Split(' ')[0] + "\n";
-                string score =  " " + obj1["score"];
+                string score =  " " + entry["score"];
 
                 lastRect = new Rect(0, 50 + (TournamentStep * k) - scrollPosition.y, 100, 100);
 

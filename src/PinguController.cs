@@ -266,8 +266,8 @@ public class PinguController : MonoBehaviour {
 				// After the first jump, further jumps need y below 0.8.
 				if (!jumpCompleted || gameObject.transform.position.y < 0.8f){	
 					jump= false;
-					Vector2 source= new Vector2(0, speed);
-					gameObject.rigidbody2D.AddRelativeForce(source, ForceMode2D.Force);
+					Vector2 force= new Vector2(0, speed);
+					gameObject.rigidbody2D.AddRelativeForce(force, ForceMode2D.Force);
 					jumping= true;
 					jumpCompleted= true;
 					GameController.control.readyToMoveDown= false;

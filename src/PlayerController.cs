@@ -44,8 +44,8 @@ public class PlayerController : MonoBehaviour {
 		char2.layer = 10;
 		char2.GetComponent<PinguController>().birdLayer = 10;
 		SpriteRenderer[] friendSprites = char2.GetComponentsInChildren<SpriteRenderer> ();
-		foreach(SpriteRenderer att in friendSprites){
-			att.sortingLayerID=2;
+		foreach(SpriteRenderer sprite in friendSprites){
+			sprite.sortingLayerID=2;
 		}
 		char2.GetComponent<PinguController> ().friend = char1;
 
